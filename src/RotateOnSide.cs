@@ -710,7 +710,7 @@ public class RotateOnSide : MonoBehaviour
 		// With 12 or 16 cubes the id is the name after its first four characters, matched against
 		// the comma-separated parts of a flow name. Otherwise the id is the name's last character,
 		// matched against the flow name's first two characters.
-		if (Check9more.cubesCount == 16 || Check9more.cubesCount == 12)
+		if (cheker.cubesCount == 16 || cheker.cubesCount == 12)
 
         {
 
