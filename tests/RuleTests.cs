@@ -1,0 +1,91 @@
+using UnityEngine;
+using Xunit;
+
+public class RuleTests : Play
+{
+	// One level of each grid: 2, 4, 6 and 9 cubes in cheker, 12 and 16 (with replacements) in Check9more.
+	[Theory]
+	[InlineData(1, "Cube1 up")]
+	[InlineData(3, "Cube1 up", "Cube4 left")]
+	[InlineData(7, "Cube2 up", "Cube5 down")]
+	[InlineData(16, "Cube1 up", "Cube5 right")]
+	[InlineData(24, "Cube2 up", "Cube11 down")]
+	[InlineData(30, "Cube1 up", "Cube10 left")]
+	public void EachGridIsWonByItsSolutionAndNotBefore(int level, params string[] swipes)
+	{
+		Level(level);
+		foreach (string swipe in swipes)
+		{
+			Assert.False(RotateOnSide.endOfGame);
+			Turn(swipe.Split(' ')[0], swipe.Split(' ')[1]);
+		}
+		Assert.True(RotateOnSide.endOfGame);
+		Assert.True(endGameScript.win);
+		Assert.NotEqual(0, Count("newFlow"));
+		Do("wait 3");
+	}
+
+	[Fact]
+	public void RunningOutOfTurnsLosesWithTheLossLook()
+	{
+		Level(1);
+		for (int i = 0; i < 5; i++) Turn("Cube2", "up");
+		Assert.True(RotateOnSide.endOfGame);
+		Assert.False(endGameScript.win);
+		Assert.Contains("sound: lose", Output);
+		Do("wait 3");
+		Assert.Null(Find("record"));
+		Assert.Null(Find("faceBook"));
+		Assert.Null(Find("nextLvl"));
+		Assert.Null(Find("star1"));
+		Assert.Equal("120,80,40,40,0", PlayerPrefs.GetString("1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("curentLava"));
+	}
+
+	[Fact]
+	public void WinsUnlockOnlyTheNextLevelAndLevelTenOpensEarthButTwentyNotSnow()
+	{
+		PlayerPrefs.SetInt("curentLava", 10);
+		Level(10);
+		Turn("Cube2", "up");
+		Turn("Cube5", "down");
+		Do("wait 3");
+		Assert.Equal(11, PlayerPrefs.GetInt("curentLava"));
+		Assert.Equal(11, PlayerPrefs.GetInt("curentEarth"));
+		Assert.Null(Find("nextLvl"));
+
+		Level(3);
+		Turn("Cube1", "up");
+		Turn("Cube4", "left");
+		Do("wait 3");
+		Assert.Equal(11, PlayerPrefs.GetInt("curentLava"));
+
+		PlayerPrefs.SetInt("curentEarth", 20);
+		Level(20);
+		Turn("Cube1", "up");
+		Turn("Cube5", "right");
+		Do("wait 3");
+		Assert.Equal(20, PlayerPrefs.GetInt("curentEarth"));
+		Assert.Equal(0, PlayerPrefs.GetInt("curentSnow"));
+	}
+
+	[Fact]
+	public void StarsFollowTheTimeAndOnlyRise()
+	{
+		PlayerPrefs.SetString("1", "5,3,1,1,0");
+		Level(1);
+		Turn("Cube1", "up");
+		Do("wait 3");
+		Assert.NotNull(Find("star2"));
+		Assert.Null(Find("star3"));
+		Assert.Null(Find("record"));
+		Assert.Equal("5,3,1,1,2", PlayerPrefs.GetString("1"));
+
+		Level(1);
+		Do("wait 5");
+		Turn("Cube1", "up");
+		Do("wait 3");
+		Assert.Null(Find("star1"));
+		Assert.Equal("5,3,1,1,2", PlayerPrefs.GetString("1"));
+	}
+}
