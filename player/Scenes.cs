@@ -84,9 +84,9 @@ public static class Scenes
 		m.gameButtons = Clip("gameButtons");
 	}
 
-	static GameObject Camera(string tag = "MainCamera")
+	static GameObject Camera()
 	{
-		GameObject o = Make("Main Camera", null, tag);
+		GameObject o = Make("Main Camera", null, "MainCamera");
 		Add<Camera>(o);
 		return o;
 	}

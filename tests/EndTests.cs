@@ -7,8 +7,7 @@ public class EndTests : Play
 	public void EndPanelShowsStarsBestTimeAndTheRatePrompt()
 	{
 		Level(5);
-		Turn("Cube1", "up");
-		Turn("Cube4", "left");
+		Turns("Cube1 up", "Cube4 left");
 		Do("wait 3");
 		Assert.Equal(0.5f, Find("endPanel").guiTexture.color.a, 1);
 		Assert.NotNull(Find("nextLvl").GetComponent<guiTextureButton>());
@@ -22,8 +21,7 @@ public class EndTests : Play
 		Assert.Null(Find("rateApp"));
 		Assert.Equal(3, PlayerPrefs.GetInt("ShowRateApp"));
 		Do("click replayButton", "wait 0.2");
-		Turn("Cube1", "up");
-		Turn("Cube4", "left");
+		Turns("Cube1 up", "Cube4 left");
 		Do("wait 3");
 		Assert.Null(Find("rateApp"));
 		Assert.Equal(2, PlayerPrefs.GetInt("ShowRateApp"));
@@ -33,7 +31,7 @@ public class EndTests : Play
 	public void EndPanelButtonsShareGoOnReplayAndGoBack()
 	{
 		Level(1);
-		Turn("Cube1", "up");
+		Turns("Cube1 up");
 		Do("wait 3", "click faceBook");
 		Assert.Contains("share: Train your brain! Download The Gravity! | Join it!", Output);
 		Do("click nextLvl", "wait 0.1");
@@ -57,7 +55,7 @@ public class EndTests : Play
 		Do("click start");
 		Assert.Contains("sound: fromMenu", Output);
 		Level(1);
-		Turn("Cube1", "up");
+		Turns("Cube1 up");
 		Assert.Contains("sound: rotate", Output);
 		Assert.True(Output.IndexOf("music: stopped") < Output.IndexOf("sound: win"));
 		Do("wait 3", "click nextLvl");

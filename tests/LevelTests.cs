@@ -36,12 +36,12 @@ public class LevelTests : Play
 	{
 		Level(7);
 		Assert.Equal("1", Find("Cube2").GetComponent<RotateOnSide>().faceSide.name);
-		Turn("Cube2", "up");
+		Turns("Cube2 up");
 		Assert.Equal("4", Find("Cube2").GetComponent<RotateOnSide>().faceSide.name);
 		Assert.Equal(90, Mathf.RoundToInt(Find("Cube2").transform.eulerAngles.x));
 		Assert.Equal(7, turns.count);
 		Assert.Equal(1, Count("newFlow"));
-		Turn("Cube2", "up");
+		Turns("Cube2 up");
 		Assert.Equal(0, Count("newFlow"));
 		Do("click Cube2");
 		Assert.Equal(Find("Cube2").transform.rotation, Find("clone").transform.rotation);
@@ -73,10 +73,9 @@ public class LevelTests : Play
 		Assert.Null(Find("pl2"));
 		Assert.Null(Find("close"));
 
-		Turn("Cube2", "up");
-		Turn("Cube2", "up");
+		Turns("Cube2 up", "Cube2 up");
 		Assert.Null(Find("turnsTut"));
-		Turn("Cube2", "up");
+		Turns("Cube2 up");
 		Assert.NotNull(Find("turnsTut"));
 	}
 
@@ -87,7 +86,7 @@ public class LevelTests : Play
 		Do("wait 2");
 		Assert.Equal("5", Find("turnsText").GetComponent<TextMesh>().text);
 		Assert.Equal("00:02", Find("timeText").GetComponent<TextMesh>().text);
-		Turn("Cube1", "up");
+		Turns("Cube1 up");
 		Do("wait 3");
 		Assert.Equal("4", Find("turnsText").GetComponent<TextMesh>().text);
 		Assert.Equal("00:03", Find("timeText").GetComponent<TextMesh>().text);

@@ -36,8 +36,11 @@ public abstract class Play : IDisposable
 		Do("load Levels", "wait 0.2");
 	}
 
-	// A swipe, then the wait for the quarter turn and the path check.
-	protected static void Turn(string cube, string direction) { Do("swipe " + cube + " " + direction, "wait 1.2"); }
+	// Swipes such as "Cube1 up", each followed by the wait for the quarter turn and the path check.
+	protected static void Turns(params string[] swipes)
+	{
+		foreach (string swipe in swipes) Do("swipe " + swipe, "wait 1.2");
+	}
 
 	protected static GameObject Find(string name) { return Engine.SceneObjects.LastOrDefault(o => o.name == name); }
 

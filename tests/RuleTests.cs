@@ -17,7 +17,7 @@ public class RuleTests : Play
 		foreach (string swipe in swipes)
 		{
 			Assert.False(RotateOnSide.endOfGame);
-			Turn(swipe.Split(' ')[0], swipe.Split(' ')[1]);
+			Turns(swipe);
 		}
 		Assert.True(RotateOnSide.endOfGame);
 		Assert.True(endGameScript.win);
@@ -29,7 +29,7 @@ public class RuleTests : Play
 	public void RunningOutOfTurnsLosesWithTheLossLook()
 	{
 		Level(1);
-		for (int i = 0; i < 5; i++) Turn("Cube2", "up");
+		for (int i = 0; i < 5; i++) Turns("Cube2 up");
 		Assert.True(RotateOnSide.endOfGame);
 		Assert.False(endGameScript.win);
 		Assert.Contains("sound: lose", Output);
@@ -47,23 +47,20 @@ public class RuleTests : Play
 	{
 		PlayerPrefs.SetInt("curentLava", 10);
 		Level(10);
-		Turn("Cube2", "up");
-		Turn("Cube5", "down");
+		Turns("Cube2 up", "Cube5 down");
 		Do("wait 3");
 		Assert.Equal(11, PlayerPrefs.GetInt("curentLava"));
 		Assert.Equal(11, PlayerPrefs.GetInt("curentEarth"));
 		Assert.Null(Find("nextLvl"));
 
 		Level(3);
-		Turn("Cube1", "up");
-		Turn("Cube4", "left");
+		Turns("Cube1 up", "Cube4 left");
 		Do("wait 3");
 		Assert.Equal(11, PlayerPrefs.GetInt("curentLava"));
 
 		PlayerPrefs.SetInt("curentEarth", 20);
 		Level(20);
-		Turn("Cube1", "up");
-		Turn("Cube5", "right");
+		Turns("Cube1 up", "Cube5 right");
 		Do("wait 3");
 		Assert.Equal(20, PlayerPrefs.GetInt("curentEarth"));
 		Assert.Equal(0, PlayerPrefs.GetInt("curentSnow"));
@@ -74,7 +71,7 @@ public class RuleTests : Play
 	{
 		PlayerPrefs.SetString("1", "5,3,1,1,0");
 		Level(1);
-		Turn("Cube1", "up");
+		Turns("Cube1 up");
 		Do("wait 3");
 		Assert.NotNull(Find("star2"));
 		Assert.Null(Find("star3"));
@@ -83,7 +80,7 @@ public class RuleTests : Play
 
 		Level(1);
 		Do("wait 5");
-		Turn("Cube1", "up");
+		Turns("Cube1 up");
 		Do("wait 3");
 		Assert.Null(Find("star1"));
 		Assert.Equal("5,3,1,1,2", PlayerPrefs.GetString("1"));
