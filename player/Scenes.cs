@@ -28,8 +28,6 @@ public static class Scenes
 		return o;
 	}
 
-	static T Add<T>(GameObject o) where T : Component { return o.AddComponent<T>(); }
-
 	static Texture2D Blank(int width, int height) { return new Texture2D(width, height) { name = "blank" }; }
 
 	static Texture2D[] Blanks(int count)
@@ -44,8 +42,8 @@ public static class Scenes
 	static GameObject Sprite(string name, GameObject parent, int width, int height, float wp, float hp, bool centre = false)
 	{
 		GameObject o = Make(name, parent, centre ? "spritesCentr" : "Untagged");
-		Add<GUITexture>(o).texture = Blank(300, 300);
-		spriteMy s = Add<spriteMy>(o);
+		o.AddComponent<GUITexture>().texture = Blank(300, 300);
+		spriteMy s = o.AddComponent<spriteMy>();
 		s.width = width;
 		s.height = height;
 		s.sizeWPercent = wp;
@@ -57,7 +55,7 @@ public static class Scenes
 	static GameObject Button(string name, GameObject parent, int width, int height, float wp, float hp)
 	{
 		GameObject o = Sprite(name, parent, width, height, wp, hp);
-		Add<guiTextureButton>(o);
+		o.AddComponent<guiTextureButton>();
 		return o;
 	}
 
@@ -74,8 +72,8 @@ public static class Scenes
 	static void Music(string background)
 	{
 		GameObject o = Make("music", null);
-		Add<AudioSource>(o).clip = Clip(background);
-		music m = Add<music>(o);
+		o.AddComponent<AudioSource>().clip = Clip(background);
+		music m = o.AddComponent<music>();
 		m.rotate = Clip("rotate");
 		m.win = Clip("win");
 		m.lose = Clip("lose");
@@ -87,14 +85,14 @@ public static class Scenes
 	static GameObject Camera()
 	{
 		GameObject o = Make("Main Camera", null, "MainCamera");
-		Add<Camera>(o);
+		o.AddComponent<Camera>();
 		return o;
 	}
 
 	static void Menu()
 	{
 		GameObject cam = Camera();
-		menu m = Add<menu>(cam);
+		menu m = cam.AddComponent<menu>();
 		m.menuContainer = Make("menuContainer", cam);
 		Sprite("background", m.menuContainer, 3840, 2160, 0, 0);
 		Button("start", m.menuContainer, 900, 240, 0.4f, 0.55f);
@@ -123,7 +121,7 @@ public static class Scenes
 		Button("toSnow", m.waitForUpdates, 300, 300, 0.02f, 0.45f);
 
 		m.optionContainer = Container("optionContainer", cam);
-		Volume volume = Add<Volume>(Make("volume", null));
+		Volume volume = Make("volume", null).AddComponent<Volume>();
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject v = Button("v" + (i + 1) * 20, m.optionContainer, 300, 300, 0, 0);
@@ -133,7 +131,7 @@ public static class Scenes
 
 		m.loader = Sprite("loader", cam, 600, 600, 0.5f, 0.5f);
 		m.star = Make("star", cam);
-		Add<GUITexture>(m.star).pixelInset = new Rect(0, 0, 30, 30);
+		m.star.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 30, 30);
 		m.menuPart = Make("menuPart", cam);
 		m.lvl1Part = Make("lvl1Part", cam);
 		m.lvl2Part = Make("lvl2Part", cam);
@@ -149,30 +147,30 @@ public static class Scenes
 		GameObject panel = Sprite("endPanel", null, 1800, 1200, 0.5f, 0.5f, true);
 		panel.GetComponent<spriteMy>().setOnStart = false;
 		panel.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
-		endGameScript end = Add<endGameScript>(panel);
+		endGameScript end = panel.AddComponent<endGameScript>();
 		foreach (string name in new[] { "backButton", "nextLvl", "replayButton", "faceBook", "star1", "star2", "star3", "record" })
 		{
 			GameObject child = Sprite(name, panel, 220, 220, 0, 0);
 			child.GetComponent<spriteMy>().setOnStart = false;
 			child.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
 		}
-		Add<guiTextureButton>(panel.transform.FindChild("faceBook").gameObject);
+		panel.transform.FindChild("faceBook").gameObject.AddComponent<guiTextureButton>();
 		end.stars = new[] { panel.transform.FindChild("star1").gameObject, panel.transform.FindChild("star2").gameObject, panel.transform.FindChild("star3").gameObject };
 		end.record = panel.transform.FindChild("record").gameObject;
 		end.textures = Blanks(9);
 		end.records = Blanks(8);
 
 		GameObject recordTime = Make("recordTime", null);
-		Add<TextMesh>(recordTime);
+		recordTime.AddComponent<TextMesh>();
 		end.recordTime = recordTime;
 
 		GameObject timeAndLevel = Make("TimeAndLevel", null);
-		turns t = Add<turns>(timeAndLevel);
+		turns t = timeAndLevel.AddComponent<turns>();
 		t.turnsText = Text("turnsText", timeAndLevel);
 		t.timeText = Text("timeText", timeAndLevel);
 
 		GameObject graphics = Make("levelMenu", null);
-		menuCubes menu = Add<menuCubes>(graphics);
+		menuCubes menu = graphics.AddComponent<menuCubes>();
 		for (int i = 0; i < 3; i++) menu.backgrounds[i] = Sprite(new[] { "earthBackground", "lavaBackground", "snowBackground" }[i], graphics, 3840, 2160, 0, 0);
 		Button("returnCube", graphics, 240, 240, 0.02f, 0.05f);
 		Button("showEnd", graphics, 240, 240, 0.92f, 0.05f);
@@ -182,14 +180,14 @@ public static class Scenes
 		level.transform.position = new Vector3(3, 0, 0);
 		Make("particles", level, "particle");
 		GameObject defCube = Make("defCube", level);
-		Add<CubeInfo>(defCube);
-		Add<BoxCollider>(defCube);
-		RotateOnSide rotate = Add<RotateOnSide>(defCube);
+		defCube.AddComponent<CubeInfo>();
+		defCube.AddComponent<BoxCollider>();
+		RotateOnSide rotate = defCube.AddComponent<RotateOnSide>();
 		rotate.allocation = Make("allocation", level);
 		rotate.allocation2 = Make("allocation2", level);
-		Add<Renderer>(Make("ogranka", defCube)).material = Blank();
+		Make("ogranka", defCube).AddComponent<Renderer>().material = Blank();
 
-		StartLevel start = Add<StartLevel>(level);
+		StartLevel start = level.AddComponent<StartLevel>();
 		start.defCube = defCube;
 		start.cam = cam;
 		start.startFlow = Gate("startFlow");
@@ -210,44 +208,44 @@ public static class Scenes
 	static GameObject Text(string name, GameObject parent)
 	{
 		GameObject o = Make(name, parent);
-		Add<TextMesh>(o);
-		Add<Renderer>(o).material = Blank();
+		o.AddComponent<TextMesh>();
+		o.AddComponent<Renderer>().material = Blank();
 		return o;
 	}
 
 	static GameObject Gate(string name)
 	{
 		GameObject o = Make(name, null);
-		Add<ParticleSystem>(Make("part", o));
-		Add<Light>(Make("li", o));
-		Add<RotateVrot>(Make("vrot", o));
+		Make("part", o).AddComponent<ParticleSystem>();
+		Make("li", o).AddComponent<Light>();
+		Make("vrot", o).AddComponent<RotateVrot>();
 		return o;
 	}
 
 	static GameObject Flow()
 	{
 		GameObject o = new GameObject("flow");
-		Add<ParticleSystem>(Make("particles", o));
+		Make("particles", o).AddComponent<ParticleSystem>();
 		return o;
 	}
 
 	static GameObject Tutorial()
 	{
 		GameObject o = Make("Tutorial", null);
-		TutorialNew tutorial = Add<TutorialNew>(o);
+		TutorialNew tutorial = o.AddComponent<TutorialNew>();
 		tutorial.close = Sprite("close", o, 220, 220, 0, 0);
 		tutorial.pl1 = Make("pl1", o);
-		Add<GUITexture>(tutorial.pl1).pixelInset = new Rect(340, 480, 600, 200);
+		tutorial.pl1.AddComponent<GUITexture>().pixelInset = new Rect(340, 480, 600, 200);
 		tutorial.pl2 = Make("pl2", o);
-		Add<GUITexture>(tutorial.pl2).pixelInset = new Rect(340, 480, 600, 200);
+		tutorial.pl2.AddComponent<GUITexture>().pixelInset = new Rect(340, 480, 600, 200);
 		tutorial.tut1 = Make("tut1", tutorial.pl1);
-		Add<GUITexture>(tutorial.tut1).pixelInset = new Rect(360, 500, 560, 160);
+		tutorial.tut1.AddComponent<GUITexture>().pixelInset = new Rect(360, 500, 560, 160);
 		tutorial.tut2 = Make("tut2", tutorial.pl2);
-		Add<GUITexture>(tutorial.tut2).pixelInset = new Rect(360, 500, 560, 160);
+		tutorial.tut2.AddComponent<GUITexture>().pixelInset = new Rect(360, 500, 560, 160);
 		tutorial.turnsTut = Make("turnsTut", o);
 		tutorial.turnsTut.SetActive(false);
 		tutorial.textForTurns = Make("textForTurns", tutorial.turnsTut);
-		Add<TextMesh>(tutorial.textForTurns).text = "Watch the turn counter";
+		tutorial.textForTurns.AddComponent<TextMesh>().text = "Watch the turn counter";
 		tutorial.rusTexts = Blanks(16);
 		return o;
 	}
@@ -255,8 +253,8 @@ public static class Scenes
 	static GameObject RateApp()
 	{
 		GameObject o = Sprite("rateApp", null, 602, 81, 0, 0);
-		Add<guiTextureButton>(Sprite("yes", o, 93, 91, 0, 0));
-		Add<guiTextureButton>(Sprite("no", o, 93, 91, 0, 0));
+		Sprite("yes", o, 93, 91, 0, 0).AddComponent<guiTextureButton>();
+		Sprite("no", o, 93, 91, 0, 0).AddComponent<guiTextureButton>();
 		return o;
 	}
 }
