@@ -64,8 +64,7 @@ public class TutorialNew : MonoBehaviour
 
         string lang = Application.systemLanguage.ToString();
 
-        // Unlisted languages keep the textures and text assigned in the scene; the "Dutch" branch
-        // shows German text.
+        // Unlisted languages keep the textures and text assigned in the scene.
         switch (lang)
         {
             case ("Russian"):
@@ -82,7 +81,7 @@ public class TutorialNew : MonoBehaviour
                     textForTurns.GetComponent<TextMesh>().text = "你要看一出的计数测量器";
                     break;
                 }
-            case ("Dutch"):
+            case ("German"):
                 {
                     tut1.guiTexture.texture = (Texture)rusTexts[4];
                     tut2.guiTexture.texture = (Texture)rusTexts[5];

@@ -198,7 +198,7 @@ public class endGameScript : MonoBehaviour
 		case "Chinese":
 			record.guiTexture.texture = records[1];
 			break;
-		case "Dutch":
+		case "German":
 			record.guiTexture.texture = records[2];
 			break;		
 		case "French":

@@ -61,11 +61,11 @@ public class LevelTests : Play
 	[Fact]
 	public void TutorialClosesInTurnHintsAtTurnsAndSpeaksTheLanguage()
 	{
-		CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");
+		CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
 		Level(1);
 		CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		TutorialNew tutorial = Find("Tutorial(Clone)").GetComponent<TutorialNew>();
-		Assert.Equal("Следите за счётчиком ходов", tutorial.textForTurns.GetComponent<TextMesh>().text);
+		Assert.Equal("Paßt auf den Zähler der Gänge auf.", tutorial.textForTurns.GetComponent<TextMesh>().text);
 		Do("click close");
 		Assert.Null(Find("pl1"));
 		Assert.NotNull(Find("pl2"));
