@@ -129,7 +129,8 @@ public static class Game
 		Engine.Frame();
 	}
 
-	// What is on screen: sprites with their rect and alpha, texts, and each cube with its front face.
+	// What is on screen: sprites with their rect and alpha, texts, each cube with its front face,
+	// the preview's rotation and the gates' spin.
 	public static void Show()
 	{
 		foreach (GameObject o in Engine.SceneObjects)
@@ -144,6 +145,13 @@ public static class Game
 				GameObject face = o.GetComponent<RotateOnSide>().faceSide;
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "cube {0} at ({1:0}, {2:0}) front face {3} at {4:0} degrees", o.name, p.x, p.y, face.name, face.transform.eulerAngles.z));
 			}
+			if (o.name == "clone")
+			{
+				Vector3 turn = o.transform.eulerAngles;
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "preview clone turned ({0:0}, {1:0}, {2:0})", turn.x, turn.y, turn.z));
+			}
+			if ((o.name == "startFlow" || o.name == "finishFlow") && o.transform.FindChild("vrot"))
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "gate {0} spun {1:0} degrees", o.name, o.transform.FindChild("vrot").localEulerAngles.z));
 		}
 	}
 }
