@@ -179,7 +179,7 @@ public class Check9more : MonoBehaviour {
 			if (obj.GetComponent<CubeInfo> ().typePlane [1] == -100)
 					return;
 			if(side == 1 || side == 0) {
-				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				if(z == 90 || z == 270) {
 					obj.GetComponent<CubeInfo>().typePlane[squarePlaceNum] = 0;
 				}
@@ -188,7 +188,7 @@ public class Check9more : MonoBehaviour {
 				}
 			}
 			if(side == 6 || side == 7 || side == 8 || side == 9) {
-				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				switch(z) {
 				case 0:
 					obj.GetComponent<CubeInfo>().typePlane[squarePlaceNum] = 7;
@@ -205,7 +205,7 @@ public class Check9more : MonoBehaviour {
 				}
 			}
 			if(side == 2 || side == 3 || side == 4 || side == 5) {
-				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				switch(z) {
 				case 0:
 					obj.GetComponent<CubeInfo>().typePlane[squarePlaceNum] = 2;
@@ -222,7 +222,7 @@ public class Check9more : MonoBehaviour {
 				}
 			}
 			if(side == 11 || side == 12 || side == 13 || side == 14) {
-				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int z = Mathf.RoundToInt(obj.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				switch(z) {
 				case 0:
 					obj.GetComponent<CubeInfo>().typePlane[squarePlaceNum] = 11;

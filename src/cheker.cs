@@ -297,7 +297,7 @@ public class cheker : MonoBehaviour {
 			// which one applies. Angles that are not 0, 90, 180 or 270 leave the stored type
 			// unchanged.
 			if(current == 1 || current == 0){
-				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				if(angle == 90 || angle == 270){
 					currentCube.GetComponent<CubeInfo>().typePlane[result] = 0;
 				}
@@ -309,7 +309,7 @@ public class cheker : MonoBehaviour {
 			// Each group of four types is one piece in its four rotations. The type is rewritten
 			// from the current z angle, so field reads the rotated shape.
 			if(current == 6 ||current == 7 ||current == 8 ||current == 9){
-				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				switch(angle){
 					case 0:
 						currentCube.GetComponent<CubeInfo>().typePlane[result] = 7;
@@ -326,7 +326,7 @@ public class cheker : MonoBehaviour {
 				}
 			}
 			if(current == 2 ||current == 3 ||current == 4 ||current == 5){
-				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				switch(angle){
 					case 0:
 						currentCube.GetComponent<CubeInfo>().typePlane[result] = 2;
@@ -343,7 +343,7 @@ public class cheker : MonoBehaviour {
 				}
 			}
 			if(current == 11 ||current == 12 ||current == 13 ||current == 14){
-				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z);
+				int angle = Mathf.RoundToInt(currentCube.GetComponent<RotateOnSide>().faceSide.transform.eulerAngles.z) % 360;
 				switch(angle){
 					case 0:
 						currentCube.GetComponent<CubeInfo>().typePlane[result] = 11;

@@ -85,4 +85,12 @@ public class RuleTests : Play
 		Assert.Null(Find("star1"));
 		Assert.Equal("5,3,1,1,2", PlayerPrefs.GetString("1"));
 	}
+
+	[Fact]
+	public void AFaceBackAtItsStartTakesTheTypeOfItsAngle()
+	{
+		Level(24);
+		Turns("Cube2 up", "Cube2 left", "Cube2 down", "Cube2 up", "Cube2 right", "Cube2 down");
+		Assert.Equal(1, Find("Cube2").GetComponent<CubeInfo>().typePlane[0]);
+	}
 }

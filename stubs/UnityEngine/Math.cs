@@ -95,11 +95,11 @@ namespace UnityEngine
 			}
 		}
 
-		// Each angle in [0, 360); a hair below zero stays near 0 rather than becoming 360.
+		// Each angle in [0, 360]; as in the engine, a hair below zero comes back as nearly 360.
 		static float Degrees(double radians)
 		{
 			double d = radians * 180.0 / Math.PI % 360.0;
-			if (d < -0.001) d += 360.0;
+			if (d < 0) d += 360.0;
 			return (float)Math.Max(d, 0.0);
 		}
 
