@@ -248,8 +248,8 @@ public class endGameScript : MonoBehaviour
 				int level = PlayerPrefs.GetInt("Level");
 				// The save is "t1,t2,t3,bestTime,stars". t1 > t2 > t3 are second limits and a
 				// smaller time earns more stars. For example "180,120,60,..." with 90 seconds
-				// gives 2 stars. At least five fields are assumed, or indexing fails.
-				string [] temp = PlayerPrefs.GetString(level.ToString()).Split(',');
+				// gives 2 stars. A level with no save, such as a random one, reads the default limits.
+				string [] temp = PlayerPrefs.GetString(level.ToString(), "180,120,60,0,0").Split(',');
 				int [] recordC = new int[5];
 				
 				int.TryParse(temp[0],out recordC[0]);
@@ -318,8 +318,8 @@ public class endGameScript : MonoBehaviour
 					first = true;
 					int level = PlayerPrefs.GetInt("Level");
 					int recortTime;
-					int.TryParse(PlayerPrefs.GetString(level.ToString()).Split(',')[3], out recortTime);
-					// A missing field 3 parses as 0, so no record is set.
+					int.TryParse(PlayerPrefs.GetString(level.ToString(), "180,120,60," + int.MaxValue).Split(',')[3], out recortTime);
+					// A level with no save yet reads the largest time, so its first win is a record.
 					if(recortTime > (int)(turns.passedTime))
 					{
 						// "qwe" acts as a missing-key sentinel; without a save the default limits
@@ -327,15 +327,14 @@ public class endGameScript : MonoBehaviour
 						if(!PlayerPrefs.GetString(level.ToString(), "qwe").Equals("qwe"))
 						{
 							string[] temp = PlayerPrefs.GetString(level.ToString()).Split(',');
-							// Three stars are written here, but the later star check can overwrite
-							// this with a lower count, since it writes whenever its count exceeds
-							// the stored field.
-							string q = temp[0] + "," + temp[1] + "," + temp[2] + "," + ((int)turns.passedTime).ToString() + ",3" ;
+							// The stars already earned are kept; the later star check raises them
+							// to what this time earns.
+							string q = temp[0] + "," + temp[1] + "," + temp[2] + "," + ((int)turns.passedTime).ToString() + "," + temp[4] ;
 							PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), q);
 						}
 						else
 						{
-							string q = "180,120,60," + ((int)turns.passedTime).ToString() + ",3" ;
+							string q = "180,120,60," + ((int)turns.passedTime).ToString() + ",0" ;
 							PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), q);
 						}
 						int min = (int)(turns.passedTime/60);

@@ -84,6 +84,12 @@ public class RuleTests : Play
 		Do("wait 3");
 		Assert.Null(Find("star1"));
 		Assert.Equal("5,3,1,1,2", PlayerPrefs.GetString("1"));
+
+		// A random level has no save: its first end is a record under the default limits.
+		Level(-6);
+		Do("wait 61", "click showEnd", "wait 3");
+		Assert.Equal("180,120,60,61,2", PlayerPrefs.GetString("-6"));
+		Assert.NotNull(Find("backButton").GetComponent<guiTextureButton>());
 	}
 
 	[Fact]
