@@ -14,10 +14,8 @@ public static class Game
 		Run(Console.In);
 	}
 
-	// Numbers in the level files are read in the invariant culture; the language stays the system's.
 	public static void Start()
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Scenes.Register();
 		Engine.quit = false;
 		Engine.LoadScene("menu");

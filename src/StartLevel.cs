@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 public class StartLevel : MonoBehaviour {
     public GameObject defCube;
@@ -241,14 +242,13 @@ public class StartLevel : MonoBehaviour {
 
         // StartFlow
         text = reader.ReadLine();
-        // Gate lines hold position x, y, z then Euler angles x, y, z; float.Parse uses the current
-        // culture, so a decimal comma locale reads these differently.
+        // Gate lines hold position x, y, z then Euler angles x, y, z, written with decimal points.
         string[] pos = text.Split(',');
         float[] temp = new float[6];
         short a = 0;
         for (; a < 6; a++)
         {
-            temp[a] = float.Parse(pos[a]);
+            temp[a] = float.Parse(pos[a], CultureInfo.InvariantCulture);
         }
         startFlow.transform.position = new Vector3(temp[0], temp[1],temp[2]);
         startFlow.transform.rotation = Quaternion.Euler(new Vector3(temp[3], temp[4], temp[5]));
@@ -258,7 +258,7 @@ public class StartLevel : MonoBehaviour {
         pos = text.Split(',');
         for (short a1 = 0; a1 < 6; a1++)
         {
-            temp[a1] = float.Parse(pos[a1]);
+            temp[a1] = float.Parse(pos[a1], CultureInfo.InvariantCulture);
         }
         finishFlow.transform.position = new Vector3(temp[0], temp[1],temp[2]);
         finishFlow.transform.rotation = Quaternion.Euler(new Vector3(temp[3], temp[4], temp[5]));
@@ -271,13 +271,13 @@ public class StartLevel : MonoBehaviour {
             curCamera.transform.position = new Vector3(2.2f, 0, -8f);
                 
             string[] split1 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split1, (float)-0, (float)0.1, 1, size);
+            gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, (float)-0, (float)0.1, 1, size);
             // For the small grids f stays on the first cube and is the one selected at the end.
             f = curCube;
 
             text = reader.ReadLine();
             string[] split2 = text.Split(','); 
-            curCube = _makeOneCube(cubeObject.transform, split2, (float)2.1, (float)0.1, 2, size);
+            gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, (float)2.1, (float)0.1, 2, size);
 
             RotateOnSide.spawnLocation = new Vector3(2.6f, -0.91f, 0);
         }
@@ -287,20 +287,20 @@ public class StartLevel : MonoBehaviour {
             curCamera.transform.position = new Vector3(2.2f, 0, -8f);
 
             string[] split1 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split1, 0, -1.1f, (short) 1, size);
+            gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, 0, -1.1f, (short) 1, size);
             f = curCube;
 
 			text = reader.ReadLine();
 			string[] split2 = text.Split(','); 
-			curCube = _makeOneCube(cubeObject.transform, split2, 2.1f, -1.1f, (short) 2, size);
+			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 2.1f, -1.1f, (short) 2, size);
 
 			text = reader.ReadLine();
 			string[] split3 = text.Split(','); 
-			curCube = _makeOneCube(cubeObject.transform, split3, 0, 0.9f, (short) 3, size);
+			gameObjects[2] = curCube = _makeOneCube(cubeObject.transform, split3, 0, 0.9f, (short) 3, size);
 
 			text = reader.ReadLine();
 			string[] split4 = text.Split(','); 
-		 	curCube = _makeOneCube(cubeObject.transform, split4, 2.1f, 0.9f, (short) 4, size);
+		 	gameObjects[3] = curCube = _makeOneCube(cubeObject.transform, split4, 2.1f, 0.9f, (short) 4, size);
 
             RotateOnSide.spawnLocation = new Vector3(2.6f, -0.7f, 0); 
         }
@@ -314,28 +314,28 @@ public class StartLevel : MonoBehaviour {
             curCamera.transform.position = new Vector3(2.2f, 0, -8f);
 
             string[] split1 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split1, (float)-0.6, bufPos, (short)1, size);
+            gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, (float)-0.6, bufPos, (short)1, size);
             f = curCube;
 
             text = reader.ReadLine();
             string[] split2 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split2, 1.1f, bufPos, (short)2, size);
+            gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 1.1f, bufPos, (short)2, size);
 
             text = reader.ReadLine();
             string[] split3 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split3, (float)2.7, bufPos, (short)3, size);
+            gameObjects[2] = curCube = _makeOneCube(cubeObject.transform, split3, (float)2.7, bufPos, (short)3, size);
 
             text = reader.ReadLine();
             string[] split4 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split4, (float)-0.6, bufPos + 1.6f, (short)4, size);
+            gameObjects[3] = curCube = _makeOneCube(cubeObject.transform, split4, (float)-0.6, bufPos + 1.6f, (short)4, size);
 
             text = reader.ReadLine();
             string[] split5 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split5, 1.1f, bufPos + 1.6f, (short)5, size);
+            gameObjects[4] = curCube = _makeOneCube(cubeObject.transform, split5, 1.1f, bufPos + 1.6f, (short)5, size);
 
             text = reader.ReadLine();
             string[] split6 = text.Split(',');
-            curCube = _makeOneCube(cubeObject.transform, split6, 2.7f, bufPos + 1.6f, (short)6, size);
+            gameObjects[5] = curCube = _makeOneCube(cubeObject.transform, split6, 2.7f, bufPos + 1.6f, (short)6, size);
 
             RotateOnSide.spawnLocation = new Vector3(3, bufPos, 0);
         }
@@ -444,8 +444,6 @@ public class StartLevel : MonoBehaviour {
             {
                 int ints;
                 int.TryParse(tempt[i],out ints);
-                // Only the large grids fill gameObjects; for 2, 4 or 6 cubes the entries are null,
-                // so any pair here makes putVrotInstedOfCube read a null cube.
                 gameObjects[ints-1]=putVrotInstedOfCube(tempt[i+1], gameObjects[ints-1]);
             }
             // If cube 1 was replaced, selection moves to the first entry still tagged "cube".
@@ -632,7 +630,7 @@ public class StartLevel : MonoBehaviour {
         else if (plane[1] == '3')
         {
             if (type == "7")
-                return new Vector3(x, y, 270);
+                return new Vector3(x, y, 0);
             else if (type == "8")
                 return new Vector3(x, y, 90);
             else if (type == "6")

@@ -379,7 +379,7 @@ public class randomLevel : MonoBehaviour {
 			} 	return Vector3.zero;
 			
 		case '3': 
-			if (type == "7") 		return new Vector3 (x, y, 270.0f);
+			if (type == "7") 		return new Vector3 (x, y, 0);
 			else if (type == "8") 	return new Vector3 (x, y, 90.0f);
 			else if (type == "6") 	return new Vector3 (x, y, 180.0f);
 			else if (type == "9")   return new Vector3 (x, y, 270.0f);

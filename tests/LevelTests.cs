@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +23,17 @@ public class LevelTests : Play
 		Assert.NotNull(Find("Cube15").GetComponent<RotateVrot>());
 		Assert.Null(Find("Cube4"));
 		Assert.Equal(15, Count("cube"));
+
+		// Level 3 with T faces of type 7 and a replacement line, read under a decimal comma.
+		string levels = Path.Combine(AppContext.BaseDirectory, "Resources", "Levels");
+		File.WriteAllText(Path.Combine(levels, "lvl31.txt"), File.ReadAllText(Path.Combine(levels, "lvl3.txt")).Replace("\n22,4,", "\n23,7,") + "4,vrotCube\n");
+		PlayerPrefs.SetString("31", "240,180,120,120,0");
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Level(31);
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Assert.Equal(-1.2f, Find("startFlow").transform.position.x, 3);
+		Assert.Equal(0f, Find("Cube1").transform.FindChild("1").localEulerAngles.z);
+		Assert.NotNull(Find("Cube4").GetComponent<RotateVrot>());
 	}
 
 	[Fact]
