@@ -258,9 +258,9 @@ public class randomLevel : MonoBehaviour {
 		for (int i = 0; i < 6; i++){
 			switch (mySides[i]){
 				 case "1": 	mySidesTypes[i] = UnityEngine.Random.Range(0,2).ToString();		break;
-				case "2": 	mySidesTypes[i] = UnityEngine.Random.Range(2,5).ToString();		break;
-				case "3": 	mySidesTypes[i] = UnityEngine.Random.Range(6,9).ToString();		break;
-				case "0":	mySidesTypes[i] = UnityEngine.Random.Range(10,13).ToString();	break;
+				case "2": 	mySidesTypes[i] = UnityEngine.Random.Range(2,6).ToString();		break;
+				case "3": 	mySidesTypes[i] = UnityEngine.Random.Range(6,10).ToString();		break;
+				case "0":	mySidesTypes[i] = UnityEngine.Random.Range(10,14).ToString();	break;
 			}
 			cube.colorPlane[i] 			= (short) cheker.color;
 			cube.typePlane[i]			= (short) System.Int32.Parse(mySidesTypes[i]);
