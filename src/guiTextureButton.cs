@@ -96,7 +96,7 @@ public class guiTextureButton : MonoBehaviour
 		}
 		else
 		{
-			gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, _percentSelected);
+			gameObject.guiTexture.color = new Color(_percentSelected, _percentSelected, _percentSelected, 1f);
 			_selected = true;
 		}
 	}

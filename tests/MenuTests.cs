@@ -48,7 +48,7 @@ public class MenuTests : Play
 		Game.Start();
 		Assert.Equal(0.4f, AudioListener.volume);
 		Do("click options");
-		Assert.Equal(0.3f, Find("v40").guiTexture.color.a);
+		Assert.Equal(new Color(0.3f, 0.3f, 0.3f, 1f), Find("v40").guiTexture.color);
 		Assert.Equal(0.5f, Find("v60").guiTexture.color.a);
 	}
 
