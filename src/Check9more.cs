@@ -248,7 +248,6 @@ public class Check9more : MonoBehaviour {
 	/// </summary>
 	static bool connectCubes() {
 		bool loop = true;
-		bool endGame = false;
 		short counter;
 		short[,] tempArr = new short[width + 2, height + 2];
 		for (short i = 0; i < 5; i++) {

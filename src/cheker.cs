@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using UnityEngine;
-
 public class cheker : MonoBehaviour {
 	private static short[,] field;
 	private static short[] way;
@@ -88,7 +86,7 @@ public class cheker : MonoBehaviour {
 				// stays closed, and grid cells without a cube stay closed too.
 				field[i,j]=15;
 			}
-;		}
+		}
 		foreach(GameObject currentCube in cubes){
 			
 			int result;
@@ -153,20 +151,20 @@ public class cheker : MonoBehaviour {
 			for(short j=0; j<(height+2);j++){
 				field[i,j]=15;
 			}
-			;}
+		}
 		
 		foreach(GameObject currentCube in cubes){
 			
 			int result;
-				int.TryParse(currentCube.GetComponent<RotateOnSide>().faceSide.name,out result);
-				result--;
-				
-				if(currentCube.name == "Cube1"){
-					field[1,1] = currentCube.GetComponent<CubeInfo>().typePlane[result];
-				}else if(currentCube.name == "Cube2"){
-					field[1,2] = currentCube.GetComponent<CubeInfo>().typePlane[result];
-				}
-				
+			int.TryParse(currentCube.GetComponent<RotateOnSide>().faceSide.name,out result);
+			result--;
+			
+			if(currentCube.name == "Cube1"){
+				field[1,1] = currentCube.GetComponent<CubeInfo>().typePlane[result];
+			}else if(currentCube.name == "Cube2"){
+				field[1,2] = currentCube.GetComponent<CubeInfo>().typePlane[result];
+			}
+			
 		}
 		
 		Debug.Log("-----real--------");
@@ -197,7 +195,7 @@ public class cheker : MonoBehaviour {
 			for(short j=0; j<(height+2);j++){
 				field[i,j]=15;
 			}
-			;}
+		}
 		
 		foreach(GameObject currentCube in cubes){
 			
@@ -244,7 +242,7 @@ public class cheker : MonoBehaviour {
 			for(short j=0; j<(height+2);j++){
 				field[i,j]=15;
 			}
-			;}
+		}
 		
 		foreach(GameObject currentCube in cubes){
 			
@@ -268,7 +266,6 @@ public class cheker : MonoBehaviour {
 			
 		}
 		
-
 
 		for(short i=0;i<(width+2)*(height+2);i++){
 			way[i] = -1;
@@ -367,8 +364,7 @@ public class cheker : MonoBehaviour {
 	
 	private static bool connectCubes(){
 		
-		bool myswitch = true;
-		bool win = false;
+		bool loop = true;
 		
 		short currentVal;
 		
@@ -386,10 +382,10 @@ public class cheker : MonoBehaviour {
 		temp[finishX,finishY] = 19;
 		
 		currentVal = 20;
-		// myswitch is cleared at the top and never set again, so this loop makes exactly one pass
+		// loop is cleared at the top and never set again, so this loop makes exactly one pass
 		// over the grid.
-		while(myswitch){
-			myswitch = false;
+		while(loop){
+			loop = false;
 
 			
 			for(short k=0;k<width+2;k++){
@@ -451,7 +447,7 @@ public class cheker : MonoBehaviour {
 						// to stop the pass.
 						currentVal++;
 						if(currentVal-20 > (width+2) * (height+2) ){
-							myswitch = false;
+							loop = false;
 						}
 				}
 			}
@@ -463,7 +459,7 @@ public class cheker : MonoBehaviour {
 	
 	private static bool findWay(){
 		
-		bool myswitch = true;
+		bool loop = true;
 		bool win = false;
 		
 		short currentVal;
@@ -486,8 +482,8 @@ public class cheker : MonoBehaviour {
 		temp[finishX,finishY] = 19;
 		
 		currentVal = 20;
-		while(myswitch){
-			myswitch = false;
+		while(loop){
+			loop = false;
 			
 			
 			for(short k=0;k<width+2;k++){
@@ -552,19 +548,19 @@ public class cheker : MonoBehaviour {
 			}
 			
 			currentVal++;
-			myswitch = true;
+			loop = true;
 			
 			// The finish cell starts at 19 and only changes when a wave reaches it, so any other
 			// value here means the start and finish are joined.
 			if(temp[finishX,finishY] != 19){ //если конец мира найден
-				myswitch = false;
+				loop = false;
 				win = true;
 			}
 			
 			// This stops the search once the wave number has gone past the cell count (5*5 = 25,
 			// so after 26 waves) when the finish cannot be reached.
 			if(currentVal-20 > (width+2) * (height+2) ){
-				myswitch = false;
+				loop = false;
 			}
 		}
 		
@@ -648,18 +644,18 @@ public class cheker : MonoBehaviour {
 			}
 		}
 		
-		GameObject particleFlow2 = Instantiate (particleFlow, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject newFlow = Instantiate (particleFlow, Vector3.zero, Quaternion.identity) as GameObject;
 		
 		if(color == 1){
-			foreach (Transform childTransform in particleFlow2.transform) {
+			foreach (Transform childTransform in newFlow.transform) {
 				childTransform.particleSystem.startColor = new Color(1f,0.4f,0f,0.66f);
 			}
 		}
 
-		particleFlow2.transform.tag = "newFlow";
-		particleFlow2.name = (num1*10+num2).ToString();
+		newFlow.transform.tag = "newFlow";
+		newFlow.name = (num1*10+num2).ToString();
 		
-		particleFlow2.transform.parent = particleSides.transform.parent;
+		newFlow.transform.parent = particleSides.transform.parent;
 		GameObject currentLevel = particleSides.transform.parent.gameObject;
 
 		GameObject cube1 = currentLevel.transform.FindChild("Cube"+num1).gameObject;
@@ -676,17 +672,17 @@ public class cheker : MonoBehaviour {
 			distance = 0.76f;
 		}
 		
-		particleFlow2.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
+		newFlow.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
 		if(direc == Directions.down || direc == Directions.up){
-			particleFlow2.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
+			newFlow.transform.rotation = Quaternion.Euler(new Vector3(0,0,90));
 			// A vertical link sits halfway between the two cubes' y positions. A horizontal link
 			// sits halfway between their x positions.
-			particleFlow2.transform.localPosition = new Vector3(cube1.transform.localPosition.x,(cube1.transform.localPosition.y + cube2.transform.localPosition.y)/2, particleSides.transform.localPosition.z + distance);
+			newFlow.transform.localPosition = new Vector3(cube1.transform.localPosition.x,(cube1.transform.localPosition.y + cube2.transform.localPosition.y)/2, particleSides.transform.localPosition.z + distance);
 		}
 		
 		if(direc == Directions.left || direc == Directions.right){
-			particleFlow2.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
-			particleFlow2.transform.localPosition = new Vector3((cube1.transform.localPosition.x + cube2.transform.localPosition.x)/2,cube1.transform.localPosition.y, particleSides.transform.localPosition.z + distance);
+			newFlow.transform.rotation = Quaternion.Euler(new Vector3(0,0,0));
+			newFlow.transform.localPosition = new Vector3((cube1.transform.localPosition.x + cube2.transform.localPosition.x)/2,cube1.transform.localPosition.y, particleSides.transform.localPosition.z + distance);
 		}
 	}
 
