@@ -99,7 +99,7 @@ public class StartLevel : MonoBehaviour {
 		text = reader.ReadLine();
 		int turncounts;//кол-во ходов
 		int.TryParse(text,out turncounts);
-		turns.Count = turncounts;
+		turns.count = turncounts;
 
 		text = reader.ReadLine();
 		// Header fields are start Y/X, finish Y/X, two values for cheker, the colour theme and a

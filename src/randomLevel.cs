@@ -23,7 +23,7 @@ public class randomLevel : MonoBehaviour {
 		
 		n = PlayerPrefs.GetInt("Level");
 		
-		turns.Count = 120;	// ограничение на количество ходов для задачки
+		turns.count = 120;	// ограничение на количество ходов для задачки
 		
 		switch (n){		// determing what felds will be set up
 		case -6: 															// 6 level

@@ -11,11 +11,6 @@ public class turns : MonoBehaviour {
 	public GameObject turnsText;
 	public GameObject timeText;
 
-	// Count and count are one value.
-	public static int Count {
-		set { count = value; }
-	}
-
 	public static void stepWasDone() {
 		count--;
 	}
