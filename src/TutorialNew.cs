@@ -6,8 +6,8 @@ public class TutorialNew : MonoBehaviour
 	/// Alpha and grey level of the unselected button tint; the other constants are not used in this
 	/// file.
 	/// </summary>
-	const float _persentNormal = .5f;
-	private const float _percentHighland = .47f;
+	const float _percentNormal = .5f;
+	private const float _percentHighlight = .47f;
 	private const float _percentInactive = .20f;
 	const float _percentSelected = .3f;
 
@@ -32,7 +32,7 @@ public class TutorialNew : MonoBehaviour
         // false.
         if (sel)
         {
-            gameObject.guiTexture.color = new Color(_persentNormal, _persentNormal, _persentNormal, _persentNormal);
+            gameObject.guiTexture.color = new Color(_percentNormal, _percentNormal, _percentNormal, _percentNormal);
             _selected = false;
         }
         else

@@ -7,10 +7,10 @@ using UnityEngine;
 public class guiTextureButton : MonoBehaviour 
 {
 	public bool staySelected = false;
-	private const float _persentNormal = 0.5f;
-    private const float _percentHighland = 0.47f;
-    private const float _percentInactive = 0.2f;
-    private const float _percentSelected = 0.3f;
+	private const float _percentNormal = 0.5f;
+	private const float _percentHighlight = 0.47f;
+	private const float _percentInactive = 0.2f;
+	private const float _percentSelected = 0.3f;
 	public bool _canTouch = true;
 	private bool _selected = false;
 	private bool _touchOnThis = false;
@@ -26,36 +26,35 @@ public class guiTextureButton : MonoBehaviour
 		}
 	}
 	void SetInit()
-    {
-    }
+	{
+	}
 
-    void OnHideUnity(bool isGameShown)
-    {
-    }
+	void OnHideUnity(bool isGameShown)
+	{
+	}
 	
 	void LoginCallback(FBResult result)
-    {
-       FbDebug.Log("call login: " + FB.UserId);
-       FbDebug.Log("login result: " + result.Text);
-    }
+	{
+		FbDebug.Log("call login: " + FB.UserId);
+		FbDebug.Log("login result: " + result.Text);
+	}
 	
-	void PostCallback(FBResult result) 
-    {
-        if (FB.IsLoggedIn)
-        {
-            FB.Feed(
-                linkCaption: "Train your brain! Download The Gravity!",
-                picture: "http://cdn.example/gravity/share.jpg",
-            	linkName: "Join it!",
-                link: "https://www.facebook.com/examplemobilegames"
-            );
-        }
-    }
+	void PostCallback(FBResult result)
+	{
+		if (FB.IsLoggedIn)
+		{
+			FB.Feed(
+				linkCaption: "Train your brain! Download The Gravity!",
+				picture: "http://cdn.example/gravity/share.jpg",
+				linkName: "Join it!",
+				link: "https://www.facebook.com/examplemobilegames"
+			);
+		}
+	}
 	
- 	void Start() 
- 	{
-		GameObject go = GameObject.FindGameObjectWithTag("MainCamera");	
-		_mainScript = go.GetComponent<menu>();
+	void Start() 
+	{
+		_mainScript = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<menu>();
 		int level;
 		// Names that are not numbers parse to 0, which is at most 30 but matches none of the lock
 		// ranges.
@@ -74,7 +73,7 @@ public class guiTextureButton : MonoBehaviour
 			if(level > 1 && level < 11 && level > PlayerPrefs.GetInt("curentLava") || (level > 10 && level < 21 && level > PlayerPrefs.GetInt("curentEarth", 1)) || (level > 20 && level < 31 && level > PlayerPrefs.GetInt("curentSnow", 1)))
 			{
 				_canTouch = false;
-				gameObject.guiTexture.color = new Color(_percentHighland, _percentHighland, _percentHighland, _percentInactive);
+				gameObject.guiTexture.color = new Color(_percentHighlight, _percentHighlight, _percentHighlight, _percentInactive);
 			}
 		}
 		AudioListener.volume = PlayerPrefs.GetFloat("volume");
@@ -91,7 +90,7 @@ public class guiTextureButton : MonoBehaviour
 	{
 		if(sel)
 		{
-			gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+			gameObject.guiTexture.color = new Color(_percentNormal, _percentNormal, _percentNormal, _percentNormal);
 			_selected = false;
 		}
 		else
@@ -115,7 +114,7 @@ public class guiTextureButton : MonoBehaviour
 				{
 					if(_selected)
 					{
-						gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+						gameObject.guiTexture.color = new Color(_percentNormal, _percentNormal, _percentNormal, _percentNormal);
 						_selected = false;
 					}
 					else
@@ -127,23 +126,23 @@ public class guiTextureButton : MonoBehaviour
 				}
 				else
 				{
-					gameObject.guiTexture.color = new Color(_percentHighland, _percentHighland, _percentHighland, _percentHighland);
+					gameObject.guiTexture.color = new Color(_percentHighlight, _percentHighlight, _percentHighlight, _percentHighlight);
 				}
 			}
 		}
 		
 		if (Input.GetMouseButtonUp(0))
 		{
-				// Locked buttons return before _touchOnThis is cleared.
-				if(!_canTouch)
-				{
-					return;
-				}
-				if(!staySelected)
-				{
-					gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-				}
-				int level;
+			// Locked buttons return before _touchOnThis is cleared.
+			if(!_canTouch)
+			{
+				return;
+			}
+			if(!staySelected)
+			{
+				gameObject.guiTexture.color = new Color(_percentNormal, _percentNormal, _percentNormal, _percentNormal);
+			}
+			int level;
 			if(gameObject.guiTexture.GetScreenRect().Contains(Input.mousePosition) && _touchOnThis)
 			{
 				switch(this.gameObject.name)
@@ -233,7 +232,7 @@ public class guiTextureButton : MonoBehaviour
 						Volume.Instance.set100(_selected);
 						break;
 					case "backButton":
-					AdvertisementHandler.ShowAds();
+						AdvertisementHandler.ShowAds();
 						music.Instance.playGameButtons();
 						// Records which location menu to reopen, using the same 10-level split as
 						// the lock check.
@@ -282,22 +281,22 @@ public class guiTextureButton : MonoBehaviour
 						break;	
 					case "buyEarth":
 						PlayerPrefs.SetInt("EarthLocation", 1);
-						_mainScript.lvl1E.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+						_mainScript.lvl1E.guiTexture.color = new Color(_percentNormal, _percentNormal, _percentNormal, _percentNormal);
 						_mainScript.lvl1E.GetComponent<guiTextureButton>()._canTouch = true;
 						Destroy(this.gameObject);
 						if (!FB.IsLoggedIn)
-		    			{
-	    					FB.Login("email,publish_actions", PostCallback);						
+						{
+							FB.Login("email,publish_actions", PostCallback);
 						}
 						else
 						{
-					        FB.Feed(
-					            linkCaption: "Train your brain! Download The Gravity!",
-					            picture: "http://cdn.example/gravity/share.jpg",
-		            			linkName: "Join it!",
-					            link: "https://www.facebook.com/examplemobilegames"
-						    );
-					    }
+							FB.Feed(
+								linkCaption: "Train your brain! Download The Gravity!",
+								picture: "http://cdn.example/gravity/share.jpg",
+								linkName: "Join it!",
+								link: "https://www.facebook.com/examplemobilegames"
+							);
+						}
 						break;		
 					case "showEnd":
 						RotateOnSide.endOfGame = true;
@@ -314,19 +313,19 @@ public class guiTextureButton : MonoBehaviour
 						}
 						break;
 					case "faceBook":
-		    			if (!FB.IsLoggedIn)
-		    			{
-	    					FB.Login("email,publish_actions", PostCallback);						
+						if (!FB.IsLoggedIn)
+						{
+							FB.Login("email,publish_actions", PostCallback);
 						}
 						else
 						{
-					        FB.Feed(
-					            linkCaption: "Train your brain! Download The Gravity!",
-					            picture: "http://cdn.example/gravity/share.jpg",
-		            			linkName: "Join it!",
-					            link: "https://www.facebook.com/examplemobilegames"
-						    );
-					    }
+							FB.Feed(
+								linkCaption: "Train your brain! Download The Gravity!",
+								picture: "http://cdn.example/gravity/share.jpg",
+								linkName: "Join it!",
+								link: "https://www.facebook.com/examplemobilegames"
+							);
+						}
 						break;						
 					default:
 					break;
