@@ -72,7 +72,7 @@ public class endGameScript : MonoBehaviour
 			switch(child.gameObject.name)
 			{
 				case "backButton":
-				AdvertisementHandler.EnableAds();
+					AdvertisementHandler.EnableAds();
 					// reSize2 scales from a 3840x2160 reference, so the 220px button keeps its
 					// proportion on any screen.
 					position = reSize2(220, 220, 3840, 2160);
@@ -117,7 +117,7 @@ public class endGameScript : MonoBehaviour
 														   position.x*2.3f, position.y*2.3f);
 				break;
 				case "record":
-				position = reSize2(324, 269, 3840, 2160);
+					position = reSize2(324, 269, 3840, 2160);
 					child.gameObject.guiTexture.pixelInset = new Rect(panel.x - position.x*2.3f * 0.6f,
 														   panel.y - position.y*2.3f * 0.15f,
 														   position.x*2.3f, position.y*2.3f);
@@ -130,41 +130,41 @@ public class endGameScript : MonoBehaviour
 		// "yes" sets 0, which is never shown and never counted down.
 		if((PlayerPrefs.GetInt("Level") > 4) && (PlayerPrefs.GetInt("ShowRateApp", 1) == 1) && win)
 		{
-			GameObject basic = (GameObject)Resources.Load("rateApp");
-			GameObject gameob = (GameObject)Instantiate(basic, Vector3.zero, Quaternion.identity);
-			gameob.name = "rateApp";
-			gameob.transform.parent = obj.transform;
+			GameObject rateAppPrefab = (GameObject)Resources.Load("rateApp");
+			GameObject rateApp = (GameObject)Instantiate(rateAppPrefab, Vector3.zero, Quaternion.identity);
+			rateApp.name = "rateApp";
+			rateApp.transform.parent = obj.transform;
 			position = reSize2(602, 81, 3840, 2160);
-			gameob.GetComponent<spriteMy>().setPosAndScale();
-			gameob.guiTexture.pixelInset = new Rect(panel.x,
-											 		panel.y + panel.height  + position.y * 1,
+			rateApp.GetComponent<spriteMy>().setPosAndScale();
+			rateApp.guiTexture.pixelInset = new Rect(panel.x,
+											 		panel.y + panel.height  + position.y,
 											 		position.x*2.5f, position.y*2.5f);
-			gameob.gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
+			rateApp.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
 			// The rateApp prefab is expected to have two children, the yes and no buttons, in that
 			// order.
-			GameObject star = gameob.transform.GetChild(0).gameObject;
+			GameObject button = rateApp.transform.GetChild(0).gameObject;
 			position = reSize2(93, 91, 3840, 2160);
-			star.GetComponent<spriteMy>().setPosAndScale();
-			star.guiTexture.pixelInset = new Rect(panel.x + gameob.guiTexture.pixelInset.width + position.x * 0.3f,
-											 		gameob.guiTexture.pixelInset.y,
+			button.GetComponent<spriteMy>().setPosAndScale();
+			button.guiTexture.pixelInset = new Rect(panel.x + rateApp.guiTexture.pixelInset.width + position.x * 0.3f,
+											 		rateApp.guiTexture.pixelInset.y,
 											 		position.x*2.5f, position.y*2.5f);
-			star.gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
+			button.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
 			// Russian text swaps in the localized textures that Start put in winLose 3 to 5.
 			if(Application.systemLanguage.ToString().CompareTo("Russian") == 0)
 			{
-				gameob.guiTexture.texture = winLose[3];
-				star.guiTexture.texture = winLose[4];
+				rateApp.guiTexture.texture = winLose[3];
+				button.guiTexture.texture = winLose[4];
 			}
-			star = gameob.transform.GetChild(1).gameObject;
+			button = rateApp.transform.GetChild(1).gameObject;
 			position = reSize2(93, 91, 3840, 2160);
-			star.GetComponent<spriteMy>().setPosAndScale();
-			star.guiTexture.pixelInset = new Rect(panel.x + gameob.guiTexture.pixelInset.width + position.x * 2.5f * 1.2f,
-											 		gameob.guiTexture.pixelInset.y,
+			button.GetComponent<spriteMy>().setPosAndScale();
+			button.guiTexture.pixelInset = new Rect(panel.x + rateApp.guiTexture.pixelInset.width + position.x * 2.5f * 1.2f,
+											 		rateApp.guiTexture.pixelInset.y,
 											 		position.x*2.5f, position.y*2.5f);
-			star.gameObject.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
+			button.guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0);
 			if(Application.systemLanguage.ToString().CompareTo("Russian") == 0)
 			{
-				star.guiTexture.texture = winLose[5];
+				button.guiTexture.texture = winLose[5];
 			}
 			
 		}
@@ -183,14 +183,14 @@ public class endGameScript : MonoBehaviour
 		first = false;
 		_alpha = 0.2f;
 		obj = gameObject;
-		string temp = Application.systemLanguage.ToString();
-		if(temp.CompareTo("Russian") == 0)
+		string lang = Application.systemLanguage.ToString();
+		if(lang.CompareTo("Russian") == 0)
 		{
 			winLose[3] = textures[6];
 			winLose[4] = textures[7];
 			winLose[5] = textures[8];
 		}
-		switch(temp)
+		switch(lang)
 		{
 		case "Russian":
 			record.guiTexture.texture = records[0];
@@ -285,8 +285,8 @@ public class endGameScript : MonoBehaviour
 					// Stars are only ever raised, never lowered, by a slower replay.
 					if(level > recordC[4])
 					{
-						string q = temp[0] + "," + temp[1] + "," + temp[2] + "," + temp[3] + "," + level ;
-						PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), q);
+						string save = temp[0] + "," + temp[1] + "," + temp[2] + "," + temp[3] + "," + level ;
+						PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), save);
 					}
 				}
 				else
@@ -317,10 +317,10 @@ public class endGameScript : MonoBehaviour
 				{
 					first = true;
 					int level = PlayerPrefs.GetInt("Level");
-					int recortTime;
-					int.TryParse(PlayerPrefs.GetString(level.ToString(), "180,120,60," + int.MaxValue).Split(',')[3], out recortTime);
+					int bestTime;
+					int.TryParse(PlayerPrefs.GetString(level.ToString(), "180,120,60," + int.MaxValue).Split(',')[3], out bestTime);
 					// A level with no save yet reads the largest time, so its first win is a record.
-					if(recortTime > (int)(turns.passedTime))
+					if(bestTime > (int)(turns.passedTime))
 					{
 						// "qwe" acts as a missing-key sentinel; without a save the default limits
 						// 180/120/60 are written.
@@ -329,13 +329,13 @@ public class endGameScript : MonoBehaviour
 							string[] temp = PlayerPrefs.GetString(level.ToString()).Split(',');
 							// The stars already earned are kept; the later star check raises them
 							// to what this time earns.
-							string q = temp[0] + "," + temp[1] + "," + temp[2] + "," + ((int)turns.passedTime).ToString() + "," + temp[4] ;
-							PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), q);
+							string save = temp[0] + "," + temp[1] + "," + temp[2] + "," + ((int)turns.passedTime).ToString() + "," + temp[4] ;
+							PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), save);
 						}
 						else
 						{
-							string q = "180,120,60," + ((int)turns.passedTime).ToString() + ",0" ;
-							PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), q);
+							string save = "180,120,60," + ((int)turns.passedTime).ToString() + ",0" ;
+							PlayerPrefs.SetString(PlayerPrefs.GetInt("Level").ToString(), save);
 						}
 						int min = (int)(turns.passedTime/60);
 						int sec = (int)(turns.passedTime%60);
