@@ -137,48 +137,48 @@ public class menu : MonoBehaviour {
 	/// buttons are found once.
 	/// </summary>
 	public void loadStars(){
-		GameObject[] fireAnims = GameObject.FindGameObjectsWithTag("levelButton");
+		GameObject[] levelButtons = GameObject.FindGameObjectsWithTag("levelButton");
 		GameObject temp, temp1, temp2;
-		Rect ss;
-		int res = 0;
-		foreach(GameObject fireAnim in fireAnims){
+		Rect buttonRect;
+		int starCount = 0;
+		foreach(GameObject levelButton in levelButtons){
 			// A missing record, signalled by the "qwe" default, counts as zero stars.
-			if(PlayerPrefs.GetString(fireAnim.name, "qwe").Equals("qwe")) {
-				res = 0;
+			if(PlayerPrefs.GetString(levelButton.name, "qwe").Equals("qwe")) {
+				starCount = 0;
 			} else {
 				// A record with fewer than five fields throws here; a non-numeric fifth field
-				// leaves res at 0.
-				int.TryParse(PlayerPrefs.GetString(fireAnim.name).Split(',')[4], out res);
+				// leaves starCount at 0.
+				int.TryParse(PlayerPrefs.GetString(levelButton.name).Split(',')[4], out starCount);
 			}
-			ss = fireAnim.guiTexture.pixelInset;
+			buttonRect = levelButton.guiTexture.pixelInset;
 			// Stars fill from the right: one star uses the 0.6 slot, two add 0.4, three add 0.2.
 			// Values outside 1..3 draw nothing.
-			switch(res){
+			switch(starCount){
 				case 0:
 				break;
 				case 3:
 					temp = (GameObject)Instantiate(star, Vector3.zero, Quaternion.identity);
-					temp.guiTexture.pixelInset = new Rect(ss.x + ss.width * 0.2f, ss.y + ss.height * 0.07f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
+					temp.guiTexture.pixelInset = new Rect(buttonRect.x + buttonRect.width * 0.2f, buttonRect.y + buttonRect.height * 0.07f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
 					temp1 = (GameObject)Instantiate(star, Vector3.zero, Quaternion.identity);
-					temp1.guiTexture.pixelInset = new Rect(ss.x + ss.width * 0.4f, ss.y + ss.height * 0.05f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
+					temp1.guiTexture.pixelInset = new Rect(buttonRect.x + buttonRect.width * 0.4f, buttonRect.y + buttonRect.height * 0.05f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
 					temp2 = (GameObject)Instantiate(star, Vector3.zero, Quaternion.identity);
-					temp2.guiTexture.pixelInset = new Rect(ss.x + ss.width * 0.6f, ss.y + ss.height * 0.07f, temp2.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
-					temp.transform.parent = fireAnim.transform;
-					temp1.transform.parent = fireAnim.transform;
-					temp2.transform.parent = fireAnim.transform;
+					temp2.guiTexture.pixelInset = new Rect(buttonRect.x + buttonRect.width * 0.6f, buttonRect.y + buttonRect.height * 0.07f, temp2.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
+					temp.transform.parent = levelButton.transform;
+					temp1.transform.parent = levelButton.transform;
+					temp2.transform.parent = levelButton.transform;
 				break;
 				case 2:
 					temp1 = (GameObject)Instantiate(star, Vector3.zero, Quaternion.identity);
-					temp1.guiTexture.pixelInset = new Rect(ss.x + ss.width * 0.4f, ss.y + ss.height * 0.05f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
+					temp1.guiTexture.pixelInset = new Rect(buttonRect.x + buttonRect.width * 0.4f, buttonRect.y + buttonRect.height * 0.05f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
 					temp2 = (GameObject)Instantiate(star, Vector3.zero, Quaternion.identity);
-					temp2.guiTexture.pixelInset = new Rect(ss.x + ss.width * 0.6f, ss.y + ss.height * 0.07f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
-					temp1.transform.parent = fireAnim.transform;
-					temp2.transform.parent = fireAnim.transform;
+					temp2.guiTexture.pixelInset = new Rect(buttonRect.x + buttonRect.width * 0.6f, buttonRect.y + buttonRect.height * 0.07f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
+					temp1.transform.parent = levelButton.transform;
+					temp2.transform.parent = levelButton.transform;
 				break;
 				case 1:
 					temp2 = (GameObject)Instantiate(star, Vector3.zero, Quaternion.identity);
-					temp2.guiTexture.pixelInset = new Rect(ss.x + ss.width * 0.6f, ss.y + ss.height * 0.07f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
-					temp2.transform.parent = fireAnim.transform;
+					temp2.guiTexture.pixelInset = new Rect(buttonRect.x + buttonRect.width * 0.6f, buttonRect.y + buttonRect.height * 0.07f, star.guiTexture.pixelInset.width, star.guiTexture.pixelInset.height);
+					temp2.transform.parent = levelButton.transform;
 				break;
 				default:
 				break;
@@ -189,53 +189,53 @@ public class menu : MonoBehaviour {
 	public void loadSprites(){
 		Vector2 xy;
 		//meniu
-		float tt1 = 0.0f;
-			float ttt1 = 0.0f;
+		float offsetX = 0.0f;
+			float offsetY = 0.0f;
 			Transform temp1  = menuContainer.transform.FindChild("background");
 			// With equal target and default sizes the result is scaled to cover the screen, e.g.
-			// 1600x1080 on a 1920x1080 screen gives ww 1.2, hh 1.0, so 1920x1296.
+			// 1600x1080 on a 1920x1080 screen gives ratioW 1.2, ratioH 1.0, so 1920x1296.
 			xy = reSize2(1600, 1080, 1600, 1080);
 			temp1.gameObject.guiTexture.pixelInset = new Rect(0.0f, 0.0f, xy.x, xy.y);
 			// An oversize side gets a negative offset of half the overflow to centre it, e.g.
 			// height 1296 on 1080 gives -108.
 			if(Screen.width < temp1.gameObject.guiTexture.pixelInset.width){
-				tt1 = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
+				offsetX = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
 			}
 			if(Screen.height < temp1.gameObject.guiTexture.pixelInset.height){
-				ttt1 = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
+				offsetY = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
 			}
-			temp1.gameObject.guiTexture.pixelInset = new Rect(tt1, ttt1, xy.x, xy.y);
+			temp1.gameObject.guiTexture.pixelInset = new Rect(offsetX, offsetY, xy.x, xy.y);
 			temp1.gameObject.transform.localPosition = new Vector3(0,0,-100.0f);
 		
 		//wait for up
-			tt1 = 0.0f;
-			ttt1 = 0.0f;
+			offsetX = 0.0f;
+			offsetY = 0.0f;
 			temp1  = waitForUpdates.transform.FindChild("background");
 			xy = reSize2(1280, 1000, 1280, 1000);
 			temp1.gameObject.guiTexture.pixelInset = new Rect(0.0f, 0.0f, xy.x, xy.y);
 			if(Screen.width < temp1.gameObject.guiTexture.pixelInset.width){
-				tt1 = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
+				offsetX = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
 			}
 			if(Screen.height < temp1.gameObject.guiTexture.pixelInset.height){
-				ttt1 = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
+				offsetY = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
 			}
-			temp1.gameObject.guiTexture.pixelInset = new Rect(tt1, ttt1, xy.x, xy.y);
+			temp1.gameObject.guiTexture.pixelInset = new Rect(offsetX, offsetY, xy.x, xy.y);
 			temp1.gameObject.transform.localPosition = new Vector3(0,0,-100.0f);
 		waitForUpdates.SetActive(false);
 
 		//level1
-			tt1 = 0.0f;
-			ttt1 = 0.0f;
+			offsetX = 0.0f;
+			offsetY = 0.0f;
 			temp1 = levelsContainer.transform.FindChild("background");
 			xy = reSize2(1280, 720, 1280, 720);
 			temp1.gameObject.guiTexture.pixelInset = new Rect(0.0f, 0.0f, xy.x, xy.y);
 			if(Screen.width < temp1.gameObject.guiTexture.pixelInset.width){
-				tt1 = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
+				offsetX = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
 			}
 			if(Screen.height < temp1.gameObject.guiTexture.pixelInset.height){
-				ttt1 = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
+				offsetY = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
 			}
-			temp1.gameObject.guiTexture.pixelInset = new Rect(tt1, ttt1, xy.x, xy.y);
+			temp1.gameObject.guiTexture.pixelInset = new Rect(offsetX, offsetY, xy.x, xy.y);
 			temp1.gameObject.transform.localPosition = new Vector3(0,0,-100.0f);
 			spriteMy temp2;
 		foreach(Transform trans in levelsContainer.transform){
@@ -253,18 +253,18 @@ public class menu : MonoBehaviour {
 		levels2Container.SetActive(true);
 		levelSnowContainer.SetActive(true);
 		//moutain
-			tt1 = 0.0f;
-			ttt1 = 0.0f;
+			offsetX = 0.0f;
+			offsetY = 0.0f;
 			temp1 = levelSnowContainer.transform.FindChild("background");
 			xy = reSize2(1280, 720, 1280, 720);
 			temp1.gameObject.guiTexture.pixelInset = new Rect(0.0f, 0.0f, xy.x, xy.y);
 			if(Screen.width < temp1.gameObject.guiTexture.pixelInset.width){
-				tt1 = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
+				offsetX = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
 			}
 			if(Screen.height < temp1.gameObject.guiTexture.pixelInset.height){
-				ttt1 = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
+				offsetY = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
 			}
-			temp1.gameObject.guiTexture.pixelInset = new Rect(tt1, ttt1, xy.x, xy.y);
+			temp1.gameObject.guiTexture.pixelInset = new Rect(offsetX, offsetY, xy.x, xy.y);
 			temp1.gameObject.transform.localPosition = new Vector3(0,0,-100.0f);
 		foreach(Transform trans in levelSnowContainer.transform){
 			temp2 = trans.gameObject.GetComponent<spriteMy>();
@@ -285,18 +285,18 @@ public class menu : MonoBehaviour {
 	
 	public void loadLevels2(){
 		Vector2 xy;
-		float tt1 = 0.0f;
-		float ttt1 = 0.0f;
+		float offsetX = 0.0f;
+		float offsetY = 0.0f;
 		Transform temp1 = levels2Container.transform.FindChild("background");
 		xy = reSize2(1280, 720, 1280, 720);
 		temp1.gameObject.guiTexture.pixelInset = new Rect(0.0f, 0.0f, xy.x, xy.y);
 		if(Screen.width < temp1.gameObject.guiTexture.pixelInset.width){
-			tt1 = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
+			offsetX = -(-Screen.width + temp1.gameObject.guiTexture.pixelInset.width) * 0.5f;
 		}
 		if(Screen.height < temp1.gameObject.guiTexture.pixelInset.height){
-			ttt1 = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
+			offsetY = -(-Screen.height + temp1.gameObject.guiTexture.pixelInset.height) * 0.5f;
 		}
-		temp1.gameObject.guiTexture.pixelInset = new Rect(tt1, ttt1, xy.x, xy.y);
+		temp1.gameObject.guiTexture.pixelInset = new Rect(offsetX, offsetY, xy.x, xy.y);
 		temp1.gameObject.transform.localPosition = new Vector3(0,0,-100.0f);
 		spriteMy temp2;
 		foreach(Transform trans in levels2Container.transform){
@@ -310,20 +310,20 @@ public class menu : MonoBehaviour {
 	}
 	
 	public void loadOptions() {
-		float tt1 = 0.0f;
-			float ttt1 = 0.0f;
+		float offsetX = 0.0f;
+			float offsetY = 0.0f;
 			GameObject container = optionContainer;
 			Transform temp1 = container.transform.FindChild("background");
 			GameObject temp =temp1.gameObject;
 			Vector2 xy = reSize2(1600, 1080, 1600, 1080);
 			temp.guiTexture.pixelInset = new Rect(0.0f, 0.0f, xy.x, xy.y);
 			if(Screen.width < temp.guiTexture.pixelInset.width){
-				tt1 = -(-Screen.width + temp.guiTexture.pixelInset.width) * 0.5f;
+				offsetX = -(-Screen.width + temp.guiTexture.pixelInset.width) * 0.5f;
 			}
 			if(Screen.height < temp.guiTexture.pixelInset.height){
-				ttt1 = -(-Screen.height + temp.guiTexture.pixelInset.height) * 0.5f;
+				offsetY = -(-Screen.height + temp.guiTexture.pixelInset.height) * 0.5f;
 			}
-			temp.guiTexture.pixelInset = new Rect(tt1, ttt1, xy.x, xy.y);
+			temp.guiTexture.pixelInset = new Rect(offsetX, offsetY, xy.x, xy.y);
 			temp.transform.localPosition = new Vector3(0,0,-100);
 			//voules
 		//v1
@@ -365,12 +365,12 @@ public class menu : MonoBehaviour {
 	/// for both axes, so a 200x100 texture becomes 100x50.
 	/// </summary>
 	private Vector2 reSize(int width, int height) {
-		float ww = Screen.width / 3840f;
-		float hh = Screen.height / 2160f;
-		if(ww >= hh) {
-			return new Vector2(ww * width, ww * height);
+		float ratioW = Screen.width / 3840f;
+		float ratioH = Screen.height / 2160f;
+		if(ratioW >= ratioH) {
+			return new Vector2(ratioW * width, ratioW * height);
 		} else {
-			return new Vector2(hh * width, hh * height);
+			return new Vector2(ratioH * width, ratioH * height);
 		}
 	}
 	
@@ -379,12 +379,12 @@ public class menu : MonoBehaviour {
 	/// axes, cropping the other; the defaults must be non-zero.
 	/// </summary>
 	private Vector2 reSize2(int width, int height, int defWidth, int defHeight) {
-		float ww = (float)Screen.width / (float)defWidth;
-		float hh = (float)Screen.height / (float)defHeight;
-		if(ww >= hh) {
-			return new Vector2(ww * width, ww * height);
+		float ratioW = (float)Screen.width / (float)defWidth;
+		float ratioH = (float)Screen.height / (float)defHeight;
+		if(ratioW >= ratioH) {
+			return new Vector2(ratioW * width, ratioW * height);
 		} else {
-			return new Vector2(hh * width, hh * height);
+			return new Vector2(ratioH * width, ratioH * height);
 		}
 	}
 }
