@@ -47,16 +47,16 @@ public class StartLevel : MonoBehaviour {
 
 		// Splits seconds into minutes and seconds, e.g. 135 gives 2 and 15, shown as "Best time
 		// 02:15".
-		int buf = time/60;
+		int min = time/60;
 		int sec = time%60;
-		recordTime.GetComponent<TextMesh>().text = string.Format("Best time {0:00}:{1:00}", buf, sec);
+		recordTime.GetComponent<TextMesh>().text = string.Format("Best time {0:00}:{1:00}", min, sec);
 
 		_arrangesCubes();
 
 		if (PlayerPrefs.GetInt("Level") < 3)
 		{
 			GameObject prefTut = (GameObject)Resources.Load("Tutorial");
-			GameObject curTut = (GameObject)Instantiate(prefTut, Vector3.zero, Quaternion.identity);
+			Instantiate(prefTut, Vector3.zero, Quaternion.identity);
 		}
 
 		// The outer check rereads the stored level without a default, while lev used default 1;
@@ -104,18 +104,18 @@ public class StartLevel : MonoBehaviour {
 		text = reader.ReadLine();
 		// Header fields are start Y/X, finish Y/X, two values for cheker, the colour theme and a
 		// value read into ovivka; fewer than eight fields throws.
-		string[] testArr = text.Split(',');
-		int.TryParse(testArr[0],out cheker.startY);
-		int.TryParse(testArr[1],out cheker.startX);
-		int.TryParse(testArr[2],out cheker.finishY);
-		int.TryParse(testArr[3],out cheker.finishX);
-		int.TryParse(testArr[4],out cheker.val1);
-		int.TryParse(testArr[5],out cheker.val2);
+		string[] header = text.Split(',');
+		int.TryParse(header[0],out cheker.startY);
+		int.TryParse(header[1],out cheker.startX);
+		int.TryParse(header[2],out cheker.finishY);
+		int.TryParse(header[3],out cheker.finishX);
+		int.TryParse(header[4],out cheker.val1);
+		int.TryParse(header[5],out cheker.val2);
 
 		int color;
 		int ovivka;
-		int.TryParse(testArr[6], out color);
-		int.TryParse(testArr[7], out ovivka);
+		int.TryParse(header[6], out color);
+		int.TryParse(header[7], out ovivka);
 		// cheker keeps the colour as read from the file, before the 0 and 1 swap below.
 		cheker.color = color;
 
@@ -136,7 +136,7 @@ public class StartLevel : MonoBehaviour {
 			case 0:
 			{
 				VrotMat.color = new Color(200f/255f, 102f/255f, 0f/255f, 1f);
-				VrotMat.mainTexture = (Texture)vrotTextures[1];
+				VrotMat.mainTexture = vrotTextures[1];
 				startFlow.transform.FindChild("part").particleSystem.startColor = new Color(1f,102.0f/255.0f,0,0.66f);
 				finishFlow.transform.FindChild("part").particleSystem.startColor = new Color(1f, 102.0f/255.0f, 0, 0.66f);
 				startFlow.transform.FindChild("li").light.color = new Color (1f, 1f, 0f, 1f);
@@ -153,7 +153,7 @@ public class StartLevel : MonoBehaviour {
 				else if (cubeNumber == 6)
 					gb = (GameObject)Resources.Load("asters/asteroides6");
 
-				asterMat.mainTexture = (Texture)asterTextures[1];
+				asterMat.mainTexture = asterTextures[1];
 
 				Selects[0].color = new Color(1f,1f,1f,1f);
 				Selects[1].color = new Color(1f,1f,1f,1f);
@@ -161,7 +161,7 @@ public class StartLevel : MonoBehaviour {
 			}
 			case 1:
 			{
-				VrotMat.mainTexture = (Texture)vrotTextures[0];
+				VrotMat.mainTexture = vrotTextures[0];
 				VrotMat.color = new Color(64f / 255f, 125f / 255f, 175f / 255f, 1f);
 				foreach (Transform child in TimeAndLevel.transform)
 					child.gameObject.renderer.material.SetColor("_Color", new Color(102f / 255f, 169f / 255f, 17f / 255f, 1f));
@@ -169,7 +169,7 @@ public class StartLevel : MonoBehaviour {
 					gb = (GameObject)Resources.Load("asters/asteroides6l");
 				else if (cubeNumber == 9)
 					gb = (GameObject)Resources.Load("asters/asteroides9l");
-				asterMat.mainTexture = (Texture)asterTextures[0];
+				asterMat.mainTexture = asterTextures[0];
 
 				Selects[0].color = new Color(53f/255f,80f/255f,215f/255f,0.8f);
 				Selects[1].color = new Color(53f/255f,80f/255f,215f/255f,0.8f);
@@ -177,7 +177,7 @@ public class StartLevel : MonoBehaviour {
 			}
 			case 2:
 			{
-				VrotMat.mainTexture = (Texture)vrotTextures[2];
+				VrotMat.mainTexture = vrotTextures[2];
 				VrotMat.color = new Color(200f / 255f, 102f / 255f, 0f / 255f, 1f);
 
 				startFlow.transform.FindChild("li").light.color = new Color (0f, 145f/255f, 1f, 1f);
@@ -192,14 +192,13 @@ public class StartLevel : MonoBehaviour {
 				Destroy(finishFlow.transform.FindChild("part").gameObject);
 				GameObject bufPartSnow = (GameObject)Instantiate(partSnow, Vector3.zero, Quaternion.identity);
 				bufPartSnow.transform.parent = startFlow.transform;
-				Vector3 za = startFlow.transform.FindChild("vrot").localPosition;
-				bufPartSnow.transform.localPosition = new Vector3(za.x, za.y, za.z + 0.1f);
+				Vector3 vrotPosition = startFlow.transform.FindChild("vrot").localPosition;
+				bufPartSnow.transform.localPosition = new Vector3(vrotPosition.x, vrotPosition.y, vrotPosition.z + 0.1f);
 				// This quaternion is about a 90 degree turn round Y; it is not exactly
 				// normalised.
 				bufPartSnow.transform.rotation = new Quaternion(0f, 0.7f, 0f, 0.7f);
 				bufPartSnow = (GameObject)Instantiate(partSnow, Vector3.zero, Quaternion.identity);
 				bufPartSnow.transform.parent = finishFlow.transform;
-				za = finishFlow.transform.FindChild("vrot").localPosition;
 				bufPartSnow.transform.localPosition = new Vector3(storePosition.x, storePosition.y,storePosition.z-0.05f);
 				bufPartSnow.transform.rotation = new Quaternion(0f, 0.7f, 0f, 0.7f);
 
@@ -223,7 +222,7 @@ public class StartLevel : MonoBehaviour {
 				if (cubeNumber == 16)
 					gb = (GameObject)Resources.Load("asters/asteroides16");
 
-				asterMat.mainTexture = (Texture)asterTextures[2];
+				asterMat.mainTexture = asterTextures[2];
 
 				Selects[0].color = new Color(215f/255f,153f/255f,53f/255f,1f);
 				Selects[1].color = new Color(215f/255f,153f/255f,53f/255f,1f);
@@ -237,7 +236,7 @@ public class StartLevel : MonoBehaviour {
 
 		if (gb != null)
 		{
-			GameObject gbCopy = (GameObject)Instantiate(gb, Vector3.zero, Quaternion.identity);
+			Instantiate(gb, Vector3.zero, Quaternion.identity);
 		}
 
 		// StartFlow
@@ -271,13 +270,13 @@ public class StartLevel : MonoBehaviour {
 			curCamera.transform.position = new Vector3(2.2f, 0, -8f);
 
 			string[] split1 = text.Split(',');
-			gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, (float)-0, (float)0.1, 1, size);
+			gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, 0, 0.1f, 1, size);
 			// For the small grids f stays on the first cube and is the one selected at the end.
 			f = curCube;
 
 			text = reader.ReadLine();
 			string[] split2 = text.Split(',');
-			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, (float)2.1, (float)0.1, 2, size);
+			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 2.1f, 0.1f, 2, size);
 
 			RotateOnSide.spawnLocation = new Vector3(2.6f, -0.91f, 0);
 		}
@@ -287,20 +286,20 @@ public class StartLevel : MonoBehaviour {
 			curCamera.transform.position = new Vector3(2.2f, 0, -8f);
 
 			string[] split1 = text.Split(',');
-			gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, 0, -1.1f, (short) 1, size);
+			gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, 0, -1.1f, 1, size);
 			f = curCube;
 
 			text = reader.ReadLine();
 			string[] split2 = text.Split(',');
-			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 2.1f, -1.1f, (short) 2, size);
+			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 2.1f, -1.1f, 2, size);
 
 			text = reader.ReadLine();
 			string[] split3 = text.Split(',');
-			gameObjects[2] = curCube = _makeOneCube(cubeObject.transform, split3, 0, 0.9f, (short) 3, size);
+			gameObjects[2] = curCube = _makeOneCube(cubeObject.transform, split3, 0, 0.9f, 3, size);
 
 			text = reader.ReadLine();
 			string[] split4 = text.Split(',');
-			gameObjects[3] = curCube = _makeOneCube(cubeObject.transform, split4, 2.1f, 0.9f, (short) 4, size);
+			gameObjects[3] = curCube = _makeOneCube(cubeObject.transform, split4, 2.1f, 0.9f, 4, size);
 
 			RotateOnSide.spawnLocation = new Vector3(2.6f, -0.7f, 0);
 		}
@@ -314,28 +313,28 @@ public class StartLevel : MonoBehaviour {
 			curCamera.transform.position = new Vector3(2.2f, 0, -8f);
 
 			string[] split1 = text.Split(',');
-			gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, (float)-0.6, bufPos, (short)1, size);
+			gameObjects[0] = curCube = _makeOneCube(cubeObject.transform, split1, -0.6f, bufPos, 1, size);
 			f = curCube;
 
 			text = reader.ReadLine();
 			string[] split2 = text.Split(',');
-			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 1.1f, bufPos, (short)2, size);
+			gameObjects[1] = curCube = _makeOneCube(cubeObject.transform, split2, 1.1f, bufPos, 2, size);
 
 			text = reader.ReadLine();
 			string[] split3 = text.Split(',');
-			gameObjects[2] = curCube = _makeOneCube(cubeObject.transform, split3, (float)2.7, bufPos, (short)3, size);
+			gameObjects[2] = curCube = _makeOneCube(cubeObject.transform, split3, 2.7f, bufPos, 3, size);
 
 			text = reader.ReadLine();
 			string[] split4 = text.Split(',');
-			gameObjects[3] = curCube = _makeOneCube(cubeObject.transform, split4, (float)-0.6, bufPos + 1.6f, (short)4, size);
+			gameObjects[3] = curCube = _makeOneCube(cubeObject.transform, split4, -0.6f, bufPos + 1.6f, 4, size);
 
 			text = reader.ReadLine();
 			string[] split5 = text.Split(',');
-			gameObjects[4] = curCube = _makeOneCube(cubeObject.transform, split5, 1.1f, bufPos + 1.6f, (short)5, size);
+			gameObjects[4] = curCube = _makeOneCube(cubeObject.transform, split5, 1.1f, bufPos + 1.6f, 5, size);
 
 			text = reader.ReadLine();
 			string[] split6 = text.Split(',');
-			gameObjects[5] = curCube = _makeOneCube(cubeObject.transform, split6, 2.7f, bufPos + 1.6f, (short)6, size);
+			gameObjects[5] = curCube = _makeOneCube(cubeObject.transform, split6, 2.7f, bufPos + 1.6f, 6, size);
 
 			RotateOnSide.spawnLocation = new Vector3(3, bufPos, 0);
 		}
@@ -346,11 +345,11 @@ public class StartLevel : MonoBehaviour {
 		{
 			// Large grids read all cube lines first because cubes are placed in reverse file
 			// order.
-			string[] arrayTest = new string[cubeNumber];
+			string[] cubeLines = new string[cubeNumber];
 			for (int y = 0; y < cubeNumber; y++)
 			{
 				text = reader.ReadLine();
-				arrayTest[y] = text;
+				cubeLines[y] = text;
 			}
 
 			if (cubeNumber == 9)
@@ -367,7 +366,7 @@ public class StartLevel : MonoBehaviour {
 				// first, so cube 1 lands bottom-left; with 9 cubes cube 9 is at column 2, row 2.
 				for (int i = cubeNumber - 1; i >= 0; i--)
 				{
-					string[] buf = arrayTest[i].Split(',');
+					string[] buf = cubeLines[i].Split(',');
 					// f ends up as cube 1 because the loop finishes at i = 0.
 					gameObjects[i] = f = _makeOneCube(cubeObject.transform, buf,
 						XCoords[tempX], YCoords[tempY], (short)(i + 1), size);
@@ -392,7 +391,7 @@ public class StartLevel : MonoBehaviour {
 				curCamera.transform.position = new Vector3(2.2f, 0, -8.5f);
 				for (int i = cubeNumber - 1; i >= 0; i--)
 				{
-					string[] buf = arrayTest[i].Split(',');
+					string[] buf = cubeLines[i].Split(',');
 					gameObjects[i] = f = _makeOneCube(cubeObject.transform, buf,
 						XCoords[tempX], YCoords[tempY], (short) (i + 1), size);
 					tempX--;
@@ -416,7 +415,7 @@ public class StartLevel : MonoBehaviour {
 
 				for (int i = cubeNumber - 1; i >= 0; i--)
 				{
-					string[] buf = arrayTest[i].Split(',');
+					string[] buf = cubeLines[i].Split(',');
 					gameObjects[i] = f = _makeOneCube(cubeObject.transform, buf,
 						XCoords[tempX], YCoords[tempY], (short) (i + 1), size);
 					tempX--;
@@ -431,14 +430,14 @@ public class StartLevel : MonoBehaviour {
 		text = reader.ReadLine();
 		if (text != null && text.Length > 0)
 		{
-			string[] tempt = text.Split(',');
+			string[] replacements = text.Split(',');
 			// The replacement line holds cube number and prefab name pairs; the bound skips a
 			// trailing unpaired value, and cube numbers are 1-based.
-			for (int i = 0; i < tempt.Length-1; i+=2)
+			for (int i = 0; i < replacements.Length-1; i+=2)
 			{
 				int ints;
-				int.TryParse(tempt[i],out ints);
-				gameObjects[ints-1]=putVrotInstedOfCube(tempt[i+1], gameObjects[ints-1]);
+				int.TryParse(replacements[i],out ints);
+				gameObjects[ints-1]=putVrotInstedOfCube(replacements[i+1], gameObjects[ints-1]);
 			}
 			// If cube 1 was replaced, selection moves to the first entry still tagged "cube".
 			if (gameObjects[0] == null || !gameObjects[0].CompareTag("cube")) //если нулевой кубик убрали, ставим курсор на первый попавшийся
@@ -454,10 +453,10 @@ public class StartLevel : MonoBehaviour {
 			}
 			// Restores the "cube" tag on replacement objects, which is done only after the
 			// selection search so it cannot pick them.
-			for (int i = 0; i < tempt.Length - 1; i += 2)//возвращаем тэг кубам над которыми провели операцию putVrotInstedOfCube
+			for (int i = 0; i < replacements.Length - 1; i += 2)//возвращаем тэг кубам над которыми провели операцию putVrotInstedOfCube
 			{
 				int ints;
-				int.TryParse(tempt[i], out ints);
+				int.TryParse(replacements[i], out ints);
 				if (gameObjects[ints - 1] != null)
 				{
 					gameObjects[ints-1].transform.tag = "cube";
