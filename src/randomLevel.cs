@@ -106,17 +106,16 @@ public class randomLevel : MonoBehaviour {
 			Vector3 endFlow = startScript.finishFlow.transform.FindChild("part").localPosition; 
 			Destroy(startScript.startFlow.transform.FindChild("part").gameObject);
 			Destroy(startScript.finishFlow.transform.FindChild("part").gameObject);
-			GameObject alptEffStart 	= Instantiate(startScript.partSnow, Vector3.zero, Quaternion.identity) as GameObject;
-			alptEffStart.transform.parent = startScript.startFlow.transform;
+			GameObject partSnowStart 	= Instantiate(startScript.partSnow, Vector3.zero, Quaternion.identity) as GameObject;
+			partSnowStart.transform.parent = startScript.startFlow.transform;
 			Vector3 pos = startScript.startFlow.transform.FindChild("vrot").localPosition;
-			alptEffStart.transform.localPosition 						= new Vector3 (pos.x, pos.y, pos.z +0.1f);
-			alptEffStart.transform.rotation 							= new Quaternion(0.0f, 0.7f, 0.0f, 0.7f);
+			partSnowStart.transform.localPosition 						= new Vector3 (pos.x, pos.y, pos.z +0.1f);
+			partSnowStart.transform.rotation 							= new Quaternion(0.0f, 0.7f, 0.0f, 0.7f);
 			
-			GameObject alptEffEnd 		= Instantiate(startScript.partSnow, Vector3.zero, Quaternion.identity) as GameObject;
-			alptEffEnd.transform.parent = startScript.finishFlow.transform;
-			pos = startScript.finishFlow.transform.FindChild("vrot").localPosition;
-			alptEffEnd.transform.localPosition 							= new Vector3(endFlow.x, endFlow.y, endFlow.z - 0.05f);
-			alptEffEnd.transform.rotation 								= new Quaternion(0.0f, 0.7f, 0.0f, 0.7f);
+			GameObject partSnowEnd 		= Instantiate(startScript.partSnow, Vector3.zero, Quaternion.identity) as GameObject;
+			partSnowEnd.transform.parent = startScript.finishFlow.transform;
+			partSnowEnd.transform.localPosition 							= new Vector3(endFlow.x, endFlow.y, endFlow.z - 0.05f);
+			partSnowEnd.transform.rotation 								= new Quaternion(0.0f, 0.7f, 0.0f, 0.7f);
 			
 			foreach (Transform children in startScript.TimeAndLevel.transform) {
 				children.gameObject.renderer.material.SetColor("_Color", new Color(0.0f, 0.58f, 1.0f, 1.0f));
@@ -131,10 +130,10 @@ public class randomLevel : MonoBehaviour {
 			break;
 		default:
 			break;
-		};
+		}
 		
 		if (asterGoEff != null) {
-			GameObject asterEff = Instantiate(asterGoEff, Vector3.zero, Quaternion.identity) as GameObject;
+			Instantiate(asterGoEff, Vector3.zero, Quaternion.identity);
 		}
 		
 		//-----------построение игрового поля--------------
@@ -162,15 +161,15 @@ public class randomLevel : MonoBehaviour {
 		//--------------------------------------------------------------------
 		if (cubeNumber == 9) {
 			
-			float[] xs = new float[]{-1.9f, -0.47f, 0.9f};
-			float[] ys = new float[]{-0.4f, 1.1f, 2.5f};
+			float[] xs = new float[]{-0.4f, 1.1f, 2.5f};
+			float[] ys = new float[]{-1.9f, -0.47f, 0.9f};
 			int xi = 2, yi = 2;
 			size = 1.1f;
 			
 			camera.transform.position = new Vector3(2.2f, 0.0f, -8.0f);
 			
 			for (int i = cubeNumber-1; i >= 0 ; i--) {
-				newCubes[i] 			= lastCube = _makeOneCube(cubesParent.transform, ys[xi], xs[yi], (short) (i + 1), size);
+				newCubes[i] 			= lastCube = _makeOneCube(cubesParent.transform, xs[xi], ys[yi], (short) (i + 1), size);
 				xi--; 	if (xi == -1) 	xi = 2;
 				if (xi == 2) yi--;
 			}
@@ -181,15 +180,15 @@ public class randomLevel : MonoBehaviour {
 		
 		if (cubeNumber == 16) {
 			
-			float[] xs = new float[]{-2.3f, -0.87f, 0.5f, 1.87f};
-			float[] ys = new float[]{-0.8f, 0.6f, 2.0f, 3.4f};
+			float[] xs = new float[]{-0.8f, 0.6f, 2.0f, 3.4f};
+			float[] ys = new float[]{-2.3f, -0.87f, 0.5f, 1.87f};
 			int xi = 3, yi = 3;
 			size = 1f;
 			
 			camera.transform.position = new Vector3(2.2f, 0.0f, -9.0f);
 			
 			for (int i = cubeNumber-1; i >= 0 ; i--) {
-				newCubes[i] 				= 	lastCube  = _makeOneCube(cubesParent.transform, ys[xi], xs[yi], (short) (i + 1), size);
+				newCubes[i] 				= 	lastCube  = _makeOneCube(cubesParent.transform, xs[xi], ys[yi], (short) (i + 1), size);
 				xi--; 	if (xi == -1) 	xi = 3;
 				if (xi == 3) yi--;
 			}
