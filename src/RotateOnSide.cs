@@ -69,7 +69,7 @@ public class RotateOnSide : MonoBehaviour
 	/// </summary>
 	public float timer = 2;
 
-	bool _whenOne = true;
+	bool _turnChecked = true;
 	public static bool endOfGame = false;
 
 	public bool CanRotate
@@ -139,7 +139,7 @@ public class RotateOnSide : MonoBehaviour
 		_toAngle = Quaternion.Euler(_angleX, _angleY, _angleZ);
 
 		_fromAngle = transform.rotation;
-		_whenOne = true;
+		_turnChecked = true;
 	}
 
 	void Update ()
@@ -156,14 +156,14 @@ public class RotateOnSide : MonoBehaviour
 		}
 		if (timer >= 1)
 		{
-			// _whenOne is cleared only by a turn, so the lock is released and the check runs once
+			// _turnChecked is cleared only by a turn, so the lock is released and the check runs once
 			// per finished turn.
-			if (!_whenOne)
+			if (!_turnChecked)
 			{
 				_dontMove = false;
 				cheker.check();
 			}
-			_whenOne = true;
+			_turnChecked = true;
 		}
 
 		if (Input.GetMouseButtonDown(0))
@@ -393,7 +393,7 @@ public class RotateOnSide : MonoBehaviour
 		_deleteFlows ();
 
 		_dontMove = true;
-		_whenOne = false;
+		_turnChecked = false;
 
 		timer = 0;
 

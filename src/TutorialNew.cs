@@ -48,13 +48,13 @@ public class TutorialNew : MonoBehaviour
         pl1.SetActive(true);
         pl2.SetActive(false);
 
-        Rect curRec = pl1.guiTexture.pixelInset;
-        Rect recat = close.guiTexture.pixelInset;
+        Rect panelRect = pl1.guiTexture.pixelInset;
+        Rect closeRect = close.guiTexture.pixelInset;
         // Size 220 by 220 is given for a 3840 by 2160 reference screen and scaled to the current
         // one.
         Vector2 vec = reSize2(220, 220, 3840, 2160);
         // Places the close button centred on the top-right corner of the first panel.
-        close.guiTexture.pixelInset = new Rect(curRec.x + curRec.width * 1f - 0.5f * recat.width, curRec.y + curRec.height * 1f - 0.5f * recat.height, vec.x, vec.y);
+        close.guiTexture.pixelInset = new Rect(panelRect.x + panelRect.width - 0.5f * closeRect.width, panelRect.y + panelRect.height - 0.5f * closeRect.height, vec.x, vec.y);
 	}
 
     void Awake()
@@ -69,57 +69,57 @@ public class TutorialNew : MonoBehaviour
         {
             case ("Russian"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[0];
-                    tut2.guiTexture.texture = (Texture)rusTexts[1];
+                    tut1.guiTexture.texture = rusTexts[0];
+                    tut2.guiTexture.texture = rusTexts[1];
                     textForTurns.GetComponent<TextMesh>().text = "Следите за счётчиком ходов";
                     break;
                 }
             case ("Chinese"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[2];
-                    tut2.guiTexture.texture = (Texture)rusTexts[3];
+                    tut1.guiTexture.texture = rusTexts[2];
+                    tut2.guiTexture.texture = rusTexts[3];
                     textForTurns.GetComponent<TextMesh>().text = "你要看一出的计数测量器";
                     break;
                 }
             case ("German"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[4];
-                    tut2.guiTexture.texture = (Texture)rusTexts[5];
+                    tut1.guiTexture.texture = rusTexts[4];
+                    tut2.guiTexture.texture = rusTexts[5];
                     textForTurns.GetComponent<TextMesh>().text = "Paßt auf den Zähler der Gänge auf.";
                     break;
                 }
             case ("French"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[6];
-                    tut2.guiTexture.texture = (Texture)rusTexts[7];
+                    tut1.guiTexture.texture = rusTexts[6];
+                    tut2.guiTexture.texture = rusTexts[7];
                     textForTurns.GetComponent<TextMesh>().text = "Suivez le computeur des marches.";
                     break;
                 }
             case ("Spanish"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[8];
-                    tut2.guiTexture.texture = (Texture)rusTexts[9];
+                    tut1.guiTexture.texture = rusTexts[8];
+                    tut2.guiTexture.texture = rusTexts[9];
                     textForTurns.GetComponent<TextMesh>().text = "Sequid el contador de los pasos.";
                     break;
                 }
             case ("Italian"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[10];
-                    tut2.guiTexture.texture = (Texture)rusTexts[11];
+                    tut1.guiTexture.texture = rusTexts[10];
+                    tut2.guiTexture.texture = rusTexts[11];
                     textForTurns.GetComponent<TextMesh>().text = "Seguite il contatore dei passi.";
                     break;
                 }
             case ("Japanese"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[12];
-                    tut2.guiTexture.texture = (Texture)rusTexts[13];
+                    tut1.guiTexture.texture = rusTexts[12];
+                    tut2.guiTexture.texture = rusTexts[13];
                     textForTurns.GetComponent<TextMesh>().text = "事相のカウンター注目してください。";
                     break;
                 }
             case ("Korean"):
                 {
-                    tut1.guiTexture.texture = (Texture)rusTexts[14];
-                    tut2.guiTexture.texture = (Texture)rusTexts[15];
+                    tut1.guiTexture.texture = rusTexts[14];
+                    tut2.guiTexture.texture = rusTexts[15];
                     textForTurns.GetComponent<TextMesh>().text = "순번카운터를감시하십시오";
                     break;
                 }
