@@ -406,9 +406,9 @@ public class RotateOnSide : MonoBehaviour
 
 			// With Y at 90 or 270, Euler angles are ambiguous, so fixed cases choose the change
 			// that gives the intended turn.
-			if ((_angleY == 90 || _angleY == 270))
+			if (_angleY == 90 || _angleY == 270)
 			{
-				if ((_angleX != 90 && _angleX != 270))
+				if (_angleX != 90 && _angleX != 270)
 				{
 					if ((_angleX == 180 && _angleY == 270) || (_angleX == 0 && _angleY == 90)
 						|| (_angleX == 360 && _angleY == 90))
@@ -420,19 +420,19 @@ public class RotateOnSide : MonoBehaviour
 						_angleZ -= 90;
 					}
 				}
-				else if ((_angleY == 270 && _angleX == 270))
+				else if (_angleY == 270 && _angleX == 270)
 				{
 					_angleX -= 90;
 					_angleY -= 90;
 					_angleZ += 90;
 				}
-				else if ((_angleY == 90 && _angleX == 90))
+				else if (_angleY == 90 && _angleX == 90)
 				{
 					_angleX -= 90;
 					_angleY += 90;
 					_angleZ += 90;
 				}
-				else if ((_angleX == 90 && _angleY == 270))
+				else if (_angleX == 90 && _angleY == 270)
 				{
 					_angleX += 90;
 					_angleY += 90;
@@ -445,8 +445,8 @@ public class RotateOnSide : MonoBehaviour
 					_angleZ -= 90;
 				}
 			}
-			else if (((_angleY == 180 && _angleZ == 180) || (_angleY == 180 && _angleZ == 270) || (_angleY == 180 && _angleZ == 90)	||
-				(_angleY == 180 && _angleZ == 0) || (_angleY == 180 && _angleZ == 360)))
+			else if ((_angleY == 180 && _angleZ == 180) || (_angleY == 180 && _angleZ == 270) || (_angleY == 180 && _angleZ == 90)	||
+				(_angleY == 180 && _angleZ == 0) || (_angleY == 180 && _angleZ == 360))
 			{
 				_angleX -= 90;
 			}
@@ -489,32 +489,32 @@ public class RotateOnSide : MonoBehaviour
 					_angleZ += 90;
 				}
 			}
-			else if ((_angleY == 270 && _angleX == 270))
+			else if (_angleY == 270 && _angleX == 270)
 			{
 				_angleZ += 90;
 				_angleY -= 90;
 				_angleX += 90;
 			}
-			else if ((_angleY == 90 && _angleX == 90))
+			else if (_angleY == 90 && _angleX == 90)
 			{
 				_angleZ -= 90;
 				_angleY -= 90;
 				_angleX -= 90;
 			}
-			else if ((_angleX == 270 && _angleY == 90))
+			else if (_angleX == 270 && _angleY == 90)
 			{
 				_angleX += 90;
 				_angleY += 90;
 				_angleZ -= 90;
 			}
-			else if ((_angleX == 90 && _angleY == 270))
+			else if (_angleX == 90 && _angleY == 270)
 			{
 				_angleX += 90;
 				_angleY -= 90;
 				_angleZ -= 90;
 			}
-			else if (((_angleY == 180 && _angleZ == 180) || (_angleY == 180 && _angleZ == 270) || (_angleY == 180 && _angleZ == 90)	||
-				(_angleY == 180 && _angleZ == 0) || (_angleY == 180 && _angleZ == 360)))
+			else if ((_angleY == 180 && _angleZ == 180) || (_angleY == 180 && _angleZ == 270) || (_angleY == 180 && _angleZ == 90)	||
+				(_angleY == 180 && _angleZ == 0) || (_angleY == 180 && _angleZ == 360))
 			{
 				_angleX += 90;
 			}
